@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Combing reuses the vertical stroke detection from smoothing out creases.
+/// </summary>
+public class DetectPentear : DetectDesamassar {
+}

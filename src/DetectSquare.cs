@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the DetectShape behaviour unchanged.
+/// </summary>
+public class DetectSquare : DetectShape 
+{
+}

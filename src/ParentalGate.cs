@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class ParentalGate : MonoBehaviour {
+
+	public delegate void VoidAction();
+
+	/// <summary>
+	/// Holds one callback; each caller overwrites the previous one instead of adding to it.
+	/// </summary>
+	public static VoidAction OnAllowed;
+	
+	public static bool isAllowed = true;
+
+	public static bool isShowing = false;
+	
+	public static GameObject currentGate;
+	
+	public static void ShowGate () {
+
+        // ShowGate instantiates nothing and runs the callback at once whenever isAllowed is true.
+        AllowAction();
+	}
+
+    public static void AllowAction()
+    {
+        if (isAllowed)
+        {
+            OnAllowed();
+        }
+    }
+	
+	public static void InstantiateParentalGate(){
+		AllowAction();
+
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UnloadResources : MonoBehaviour {
+
+	void OnDisable () {
+        // Frees assets no longer referenced once this object is switched off.
+        Resources.UnloadUnusedAssets();
+	}
+}
