@@ -10,7 +10,7 @@ public class BarraDeEstilo : MonoBehaviour {
     public ParticleSystem particles;
     public float max = 2.5f;
 
-    public pontuacao.Style estilo = pontuacao.Style.nenhum;
+    public pontuacao.Style estilo = pontuacao.Style.NULL;
     public TextMesh title;
 
     // 0 - mudando

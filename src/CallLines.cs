@@ -34,10 +34,10 @@ public class CallLines: Liner
             {
                 // With textoAnimation the text is typed in, so the mesh starts empty; lines wrap
                 // at 35 characters.
-                frase.transform.Find("Texto").GetComponent<textoAnimation>().textOriginal = Translator.text(current.text).AddBreakLines(35);
+                frase.transform.Find("Texto").GetComponent<textoAnimation>().textOriginal = Util.AddBreakLines(Translator.text(current.text), 35);
                 frase.transform.Find("Texto").GetComponent<TextMesh>().text = "";
             }else{
-                frase.transform.Find("Texto").GetComponent<TextMesh>().text = Translator.text(current.text).AddBreakLines(35);
+                frase.transform.Find("Texto").GetComponent<TextMesh>().text = Util.AddBreakLines(Translator.text(current.text), 35);
             }
 
             this.gameobjectsLines.Add(frase);

@@ -18,10 +18,10 @@ public class EnderLines : Liner
 	public override void Prepare()
 	{
 		int num = 0;
-		foreach (Liner.Line current in this.lines)
+		foreach (Line current in this.lines)
 		{
 			GameObject gameObject;
-			if (current.side == Liner.Line.Sides.Left)
+			if (current.side == Line.Side.ESQ)
 			{
 				gameObject = (UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("eventos/prefabs/fraseEndderEsq")) as GameObject);
 			}

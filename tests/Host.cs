@@ -1,0 +1,57 @@
+// Test host: starts the game as a new process would (its statics fresh), on the example's scenes.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using UnityEngine;
+
+public static class Host
+{
+	/// <summary>Resets the game's and the services' statics, the engine and its prefs folder,
+	/// registers the example's scenes and loads the title scene. Returns the prefs folder.</summary>
+	public static string Boot(string folder = null)
+	{
+		ResetStatics(typeof(AmyPersistentData).Assembly);
+		ResetStatics(typeof(Soomla.Store.SoomlaStore).Assembly);
+		Player.Reset(folder ?? Path.Combine(Path.GetTempPath(), "dressup-test-" + Guid.NewGuid().ToString("N")));
+		Scenes.Register();
+		Application.LoadLevel("title");
+		Player.Run(0.2f);
+		return Application.persistentDataPath;
+	}
+
+	static void ResetStatics(Assembly assembly)
+	{
+		foreach (Type type in assembly.GetTypes())
+		{
+			if (type.ContainsGenericParameters || (type.Namespace ?? "").StartsWith("UnityEngine"))
+				continue;
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly)
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			if (type.TypeInitializer != null)
+			{
+				// Reflection runs a type initializer once only; an emitted call runs it again.
+				DynamicMethod rerun = new DynamicMethod("rerun", null, Type.EmptyTypes, type.Module, true);
+				ILGenerator il = rerun.GetILGenerator();
+				il.Emit(OpCodes.Call, type.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				rerun.Invoke(null, null);
+			}
+		}
+	}
+
+	/// <summary>What the game and the services write to standard output while action runs.</summary>
+	public static string Output(Action action)
+	{
+		TextWriter old = Console.Out;
+		StringWriter writer = new StringWriter();
+		Console.SetOut(writer);
+		try { action(); }
+		finally { Console.SetOut(old); }
+		return writer.ToString();
+	}
+
+	public static int Count(string text, string part) => text.Split('\n').Count(l => l.Contains(part));
+}
