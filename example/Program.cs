@@ -11,5 +11,6 @@ public static class Program
 		Application.LoadLevel("title");
 		Player.Run(1f);
 		Console.WriteLine("launches: " + AmyPersistentData.instance.launchedTimes + ", lives: " + AmyPersistentData.instance.vidas);
+		Walkthrough.Run();
 	}
 }
