@@ -110,6 +110,7 @@ public class Mission : MonoBehaviour {
 			} else {
 				pontuacao.mapStyle = pontuacao.Style.NULL;	
 			}
+			mapaArgs.estilo = pontuacao.mapStyle;
 		}
 		
 		return mapaArgs;
