@@ -70,6 +70,7 @@ public static partial class Scenes
 		GameObject retry = Button("Reiniciar", pause, 2);
 		retry.AddComponent<loseLife>();
 		retry.AddComponent<checkIfhasVidas>();
+		Lives(Obj("Vidas", pause, 0, -2));
 		pause.SetActive(false);
 	}
 

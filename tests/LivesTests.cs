@@ -1,0 +1,90 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class LivesTests
+{
+	static string Text(string path) => GameObject.Find(path).GetComponent<TextMesh>().text;
+
+	static GameObject WaitForALife(string popup)
+	{
+		Player.Frame();
+		GameObject button = GameObject.Find(popup + "/botao");
+		Assert.Equal(Translator.text("Jogar Agora!"), button.GetComponent<TextMesh>().text);
+		AmyPersistentData.instance.nextvida = DateTime.Now.AddSeconds(-1);
+		Player.Run(61);
+		Assert.Equal(Translator.text("Jogar"), Text(popup + "/botao/sombra0"));
+		return button;
+	}
+
+	[Fact]
+	public void LivesGoThroughThePauseMenuAndOutOfLivesTheWaitPopupPlaysOnceALifeIsBack()
+	{
+		Host.Boot();
+		AmyPersistentData data = AmyPersistentData.instance;
+		data.vidas = 2;
+		data.currentMission = 0;
+		Application.LoadLevel("in-game");
+		Player.Frame();
+		GameObject pause = GameObject.Find("BotaoPausa");
+		Player.Tap(pause);
+		string output = Host.Output(() => Player.Tap(GameObject.Find("Pausa/Reiniciar")));
+		Assert.Equal(1, data.vidas);
+		Assert.Equal(1, Host.Count(output, "in 10 MINUTE"));
+		Assert.True(pause == null);
+		Player.Frame();
+		Player.Tap(GameObject.Find("BotaoPausa"));
+		Player.Tap(GameObject.Find("Pausa/Reiniciar"));
+		Player.Frame();
+		Assert.Equal(0, data.vidas);
+		Assert.StartsWith("09:5", Text("Pausa/Vidas/Tempo"));
+		Assert.StartsWith("09:5", Text("VidasTimerHolder(Clone)/Tempo"));
+		output = Host.Output(() => Player.Tap(GameObject.Find("VidasTimerHolder(Clone)/botao")));
+		Assert.Contains("ShowInApp:UnlockEverything", output);
+		Assert.NotNull(GameObject.Find("feedbackItemFailed(Clone)"));
+		Assert.Equal(0, data.vidas);
+		pause = GameObject.Find("Pausa");
+		GameObject button = WaitForALife("VidasTimerHolder(Clone)");
+		Assert.Equal("1", Text("Pausa/Vidas/Quantidade"));
+		Assert.True(Player.Tap(button));
+		Assert.True(button == null && pause == null);
+		Assert.Equal("in-game", Application.loadedLevelName);
+
+		Player.Frame();
+		Player.Tap(GameObject.Find("BotaoPausa"));
+		Player.Tap(GameObject.Find("Pausa/Sair"));
+		Assert.Equal((0, "map"), (data.vidas, Application.loadedLevelName));
+		Player.Frame();
+		Player.Tap(GameObject.Find("Missao0"));
+		Assert.Equal("0", Text("Vidas/Quantidade"));
+		button = WaitForALife("VidasTimerHolder(Clone)");
+		Assert.Equal("1", Text("Vidas/Quantidade"));
+		Assert.NotNull(GameObject.Find("Vidas/VidaGanha"));
+		Assert.True(Player.Tap(button));
+		Assert.Equal(("in-game", 0), (Application.loadedLevelName, data.currentMission));
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void LivesRefillOnePerPeriodAlsoWhileClosedUpToFiveWithTheirNotices()
+	{
+		string folder = Host.Boot();
+		AmyPersistentData data = AmyPersistentData.instance;
+		string output = Host.Output(() => { data.vidas = 4; data.perdeuVida(); data.perdeuVida(); });
+		Assert.Equal(2, data.vidas);
+		Assert.Equal(1, Host.Count(output, Translator.text("Voce tem 5 vidas!!!") + "\" in 20 MINUTE"));
+		Assert.Equal(1, Host.Count(output, Translator.text("Voce ganhou uma nova vida!!") + "\" in 10 MINUTE"));
+
+		data.vidas = 1;
+		data.nextvida = DateTime.Now.AddMinutes(-15);
+		data.checkIfNewVidaAvaliable();
+		Assert.Equal(3, data.vidas);
+		Assert.InRange((data.nextvida - DateTime.Now).TotalMinutes, 4.9, 5.1);
+
+		data.nextvida = DateTime.Now.AddMinutes(-25);
+		data.save();
+		Host.Boot(folder);
+		Assert.Equal(5, AmyPersistentData.instance.vidas);
+		Assert.Equal(DateTime.MinValue, AmyPersistentData.instance.nextvida);
+	}
+}
