@@ -34,8 +34,12 @@ namespace Soomla.Store
 
     public class NonConsumableItem : PurchasableVirtualItem
     {
+        public string Name, Description;
+
         public NonConsumableItem(string name, string description, string itemId, PurchaseWithMarket purchaseType)
         {
+            Name = name;
+            Description = description;
             ItemId = itemId;
             PurchaseType = purchaseType;
         }
