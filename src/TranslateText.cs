@@ -58,11 +58,14 @@ public class TranslateText : MonoBehaviour {
             {
                 if (s.Length > maxCaracteres)
                 {
-                    // A word longer than the limit fills the rest of the current line and carries
-                    // its remainder to the next line.
-                    string thisLine = s.Substring(0, maxCaracteres - currentLine.Length);
-                    string nextLine = s.Substring(maxCaracteres - currentLine.Length, s.Length - (maxCaracteres - currentLine.Length));
-                    returnValue += currentLine + thisLine + "\n";
+                    // A word longer than the limit fills the rest of the current line, then lines
+                    // of the limit, and carries its remainder to the next line.
+                    int room = Mathf.Max(0, maxCaracteres - currentLine.Length);
+                    string thisLine = s.Substring(0, room);
+                    string nextLine = s.Substring(room);
+                    returnValue += (currentLine + thisLine).TrimEnd(' ') + "\n";
+                    for (; nextLine.Length > maxCaracteres; nextLine = nextLine.Substring(maxCaracteres))
+                        returnValue += nextLine.Substring(0, maxCaracteres) + "\n";
                     currentLine = nextLine + " ";
                     toAdd = false;
                 }

@@ -33,13 +33,16 @@ public class Util : MonoBehaviour {
 			if(aux.Length + palavra.Length > maxCaracteres)
 			{
 				// A word longer than the line limit is split, with the first piece filling the
-				// current line. Example: limit 5, empty line, "abcdefgh" gives "abcde" then "fgh
-				// ".
+				// current line and the rest cut into lines of the limit. Example: limit 5, empty
+				// line, "abcdefgh" gives "abcde" then "fgh ".
 				if(palavra.Length>maxCaracteres)
 				{
-					string inicio = palavra.Substring(0,(maxCaracteres-aux.Length));
-					string fim = palavra.Substring(maxCaracteres-aux.Length, palavra.Length - (maxCaracteres-aux.Length));
-					retorno += aux +inicio+ "\n";
+					int espaco = Mathf.Max(0, maxCaracteres-aux.Length);
+					string inicio = palavra.Substring(0,espaco);
+					string fim = palavra.Substring(espaco);
+					retorno += (aux +inicio).TrimEnd(' ')+ "\n";
+					for(; fim.Length>maxCaracteres; fim = fim.Substring(maxCaracteres))
+						retorno += fim.Substring(0,maxCaracteres)+ "\n";
 					// The remainder already carries its trailing space, so the word is not
 					// appended again below.
 					aux = fim+" ";
