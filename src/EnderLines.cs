@@ -15,6 +15,21 @@ public class EnderLines : Liner
 	public successMessage suc;
 	public int caracteres = 30;
     private System.DateTime startTimer;
+	// Takes the mission's ending rows (resource;place;pessoa;expressao;text;ESQ|DIR;customResource,
+	// place not QUARTO) from the lines table Mission read the intro from.
+	private void Start()
+	{
+		TextAsset txt = (TextAsset)Resources.Load(Mission.cronology ? "eventos/cronology_lines" : "eventos/random_lines", typeof(TextAsset));
+		foreach (string row in txt.text.Split('\n'))
+		{
+			string[] args = row.Split(';');
+			if (args[0] == Mission.data.resourceName && args[1] != "QUARTO")
+			{
+				this.lines.Add(new Line { pessoa = MissionData.ParsePessoa(args[2]), expressao = Line.ParseExpressao(args[3]), text = args[4], side = (Line.Side)Enum.Parse(typeof(Line.Side), args[5]), customResource = args[6] });
+			}
+		}
+		this.Prepare();
+	}
 	public override void Prepare()
 	{
 		int num = 0;
