@@ -12,9 +12,9 @@ public static class Host
 	/// registers the example's scenes and loads the title scene. Returns the prefs folder.</summary>
 	public static string Boot(string folder = null)
 	{
+		Player.Reset(folder ?? Path.Combine(Path.GetTempPath(), "dressup-test-" + Guid.NewGuid().ToString("N")));
 		ResetStatics(typeof(AmyPersistentData).Assembly);
 		ResetStatics(typeof(Soomla.Store.SoomlaStore).Assembly);
-		Player.Reset(folder ?? Path.Combine(Path.GetTempPath(), "dressup-test-" + Guid.NewGuid().ToString("N")));
 		Scenes.Register();
 		Application.LoadLevel("title");
 		Player.Run(0.2f);

@@ -7,6 +7,7 @@ public class ShareTests
 {
 	static GameObject LoadButton()
 	{
+		AmyPersistentData.instance.currentMission = 0;
 		Application.LoadLevel("in-game");
 		Player.Frame();
 		return GameObject.Find("Compartilhar/Botao");

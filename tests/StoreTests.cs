@@ -9,6 +9,7 @@ public class StoreTests
 	{
 		Host.Boot();
 		AmyPersistentData.instance.vidas = 2;
+		AmyPersistentData.instance.currentMission = 20;
 		Application.LoadLevel("interlevel-offer");
 		Player.Frame();
 		Assert.NotNull(GameObject.Find("Oferta/Offer(Clone)"));
@@ -48,6 +49,7 @@ public class StoreTests
 	public void FeedbackPopupButtonsCloseThePopupOrBuyAgainAndCloseLeavesTheOffer()
 	{
 		Host.Boot();
+		AmyPersistentData.instance.currentMission = 20;
 		Application.LoadLevel("interlevel-offer");
 		ControlInAppFlow.ShowFeedbackRestoreFailedTryBuy();
 		Assert.True(Player.Tap(GameObject.Find("feedbackRestoreFailedTryBuy(Clone)/Comprar")));

@@ -9,8 +9,7 @@ public class TranslationTests
 	{
 		CultureInfo old = CultureInfo.CurrentUICulture;
 		CultureInfo.CurrentUICulture = new CultureInfo(culture);
-		// A language a host set earlier is dropped first: the store item's texts are made at boot.
-		try { Player.Reset(); Host.Boot(); action(); }
+		try { Host.Boot(); action(); }
 		finally { CultureInfo.CurrentUICulture = old; }
 	}
 
