@@ -15,7 +15,7 @@ public class CardTests
 		Host.Boot();
 		setup?.Invoke();
 		Application.systemLanguage = SystemLanguage.English;
-		Mission.data = new MissionData { idMap = map };
+		AmyPersistentData.instance.currentMission = map;
 		Application.LoadLevel("in-game");
 		Player.Frame();
 		Assert.True(Player.Tap(GameObject.Find("Roupas")));
