@@ -10,6 +10,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal readonly bool asset;
         internal bool keep;
+        bool switching;
         static readonly Dictionary<string, Type> typesByName = new Dictionary<string, Type>();
 
         public int layer;
@@ -37,11 +38,16 @@ namespace UnityEngine
         public Camera camera => GetComponent<Camera>();
         public AudioSource audio => GetComponent<AudioSource>();
 
+        // As in Unity, a switch asked for while this object's own switch is running (from a child's
+        // OnEnable or OnDisable) is refused with an error line.
         public void SetActive(bool value)
         {
             if (activeSelf == value) return;
+            if (switching) { Debug.Log("GameObject is already being activated or deactivated."); return; }
             activeSelf = value;
-            Player.SyncTree(this);
+            switching = true;
+            try { Player.SyncTree(this); }
+            finally { switching = false; }
         }
 
         public T GetComponent<T>()
