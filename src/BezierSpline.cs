@@ -13,7 +13,18 @@ public class BezierSpline : BaseSpline {
 		public Vector3 m_point;
 	}
 
-	public List<BezierSplinePoint> m_points = new List<BezierSplinePoint>();
+	/// <summary>
+	/// A list walked by index, so a point written back by index during a foreach does not end the walk
+	/// (AnimacaoSpline does so when it randomizes the points; .NET's List enumerator would throw).
+	/// </summary>
+	public class Points : List<BezierSplinePoint> {
+		public new IEnumerator<BezierSplinePoint> GetEnumerator() {
+			for(int i = 0; i < Count; i++)
+				yield return this[i];
+		}
+	}
+
+	public Points m_points = new Points();
 
 	// Samples per stretch for measuring its length.
 	private const int AMOSTRAS = 16;
