@@ -61,8 +61,9 @@ public static partial class Scenes
 		Screens();
 		Obj("FundoMapa", null, 0, 0, 5).AddComponent<Renderer>().gameObject.AddComponent<ControlTexture>().pathToMaterial = "mapa/fundo";
 
-		// The worlds scroller, turned to the world of the next mission; a world tap opens its missions.
-		GameObject selecao = Obj("Selecao");
+		// The worlds scroller, turned to the world of the next mission, in front of the map; a world tap
+		// opens its missions.
+		GameObject selecao = Obj("Selecao", null, 0, 0, -2);
 		GameObject mundos = Button("Mundos", selecao);
 		Box(mundos, 0, 10, 4);
 		fishEyeScroll scroll = mundos.AddComponent<fishEyeScroll>();
@@ -71,12 +72,12 @@ public static partial class Scenes
 		mundos.AddComponent<MundoAutoSelect>();
 		for (int i = 1; i <= 3; i++)
 		{
-			GameObject missoes = Obj("Missoes" + i);
+			GameObject missoes = Obj("Fases" + i);
 			OnEnableZoomIn zoom = missoes.AddComponent<OnEnableZoomIn>();
 			zoom.crescente = 1.2f;
 			zoom.final = 1;
 			missoes.SetActive(false);
-			GameObject mundo = Button("Mundo" + i, mundos);
+			GameObject mundo = Button("Mapa" + i, mundos);
 			controlActivation abre = mundo.AddComponent<controlActivation>();
 			abre.isOnScroll = true;
 			abre.toEnable = new[] { missoes };

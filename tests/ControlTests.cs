@@ -52,7 +52,7 @@ public class ControlTests
 		Assert.False(mundos.gameObject.activeInHierarchy);
 		Assert.Empty(ControlTextureVisible.loadedMaterials);
 		Player.Run(1);
-		Assert.Equal(Vector3.one, GameObject.Find("Missoes2").transform.localScale);
+		Assert.Equal(Vector3.one, GameObject.Find("Fases2").transform.localScale);
 		Assert.Empty(Player.Errors);
 	}
 
@@ -60,6 +60,7 @@ public class ControlTests
 	public void MenusSlideTheHolderClampsAndSnapsArrowsMoveItAndTheSliderSetsAlpha()
 	{
 		Host.Boot();
+		AmyPersistentData.instance.currentMission = 0;
 		Application.LoadLevel("in-game");
 		Player.Run(1);
 		Transform painel = GameObject.Find("PainelCenarios").transform, cenarios = painel.Find("Cenarios");

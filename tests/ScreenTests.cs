@@ -36,6 +36,7 @@ public class ScreenTests
 
 		Screen.width = 1280;
 		Screen.height = 1024;
+		AmyPersistentData.instance.currentMission = 0;
 		Application.LoadLevel("in-game");
 		Player.Frame();
 		Boxed(0, 0.03125f, 1, 0.9375f);
