@@ -20,8 +20,8 @@ public static partial class Scenes
 
 		InGameMission();
 		InGameCards(menu);
-		InGameOutfit(menu);
 		InGameExtras();
+		InGameOutfit(menu);
 		InGameControls(menu);
 	}
 
