@@ -54,10 +54,16 @@ public class sendToSelected : MonoBehaviour {
 		controlAc.isOnScroll = true;
 		clone.name = "i" + (selectedHolder.transform.childCount + 1);
 		clone.transform.parent = selectedHolder.transform;
-		// The earlier clone of the group only leaves the bar with its points: the item's tap has
-		// already switched the objects, so undoing the earlier one here would undo part of this one.
-		if(selecteds.ContainsKey(type) && selecteds[type] != null)
+		// The earlier item of the group comes off: its objects are hidden (its full undo would show
+		// again what this item's tap has just hidden; this item's objects stay shown), then its copy
+		// leaves the bar with its points.
+		if(selecteds.ContainsKey(type) && selecteds[type] != null) {
+			foreach(GameObject g in selecteds[type].GetComponent<controlActivation>().toDisable)
+				g.SetActive(false);
+			foreach(GameObject g in item.toEnable)
+				g.SetActive(true);
 			selecteds[type].GetComponent<FadeOutSelected>().Tap();
+		}
 		selecteds[type] = clone;
 		FadeOutSelected fadeOutSelected = clone.GetComponent<FadeOutSelected>();
 		if(fadeOutSelected == null)
