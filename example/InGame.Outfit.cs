@@ -5,16 +5,13 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static readonly string[] Wardrobe = { "item0101", "item0201", "item0301", "item0501", "item0601", "item0602", "item0701",
-		"item0702", "item0703", "item0801", "item0802", "item0803", "item0804", "item0901", "item1001" };
-
 	static void InGameOutfit(GameObject menu)
 	{
 		// Amy: one "ItemNN" per group; hair, eyes, skirt and blouse have a default piece "00" (no Item).
 		Transform amy = Obj("Amy", null, -2, -0.5f, 5).transform;
 		foreach (string g in new[] { "01", "03", "06", "07" })
 			Obj("00", Obj("Item" + g, amy.gameObject)).AddComponent<Renderer>();
-		foreach (string itemId in Wardrobe)
+		foreach (string itemId in CardItems)
 		{
 			string g = itemId.Substring(4, 2), n = itemId.Substring(6, 2);
 			Transform group = amy.Find("Item" + g) ?? Obj("Item" + g, amy.gameObject).transform;
