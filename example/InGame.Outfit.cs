@@ -133,10 +133,10 @@ public static partial class Scenes
 		popup.estrelas = new GameObject[3];
 		for (int i = 0; i < 3; i++)
 			(popup.estrelas[i] = Button("Estrela" + (i + 1), popup.gameObject, 2 * i - 2, 1)).SetActive(false);
-		popup.win = Text("Ganhou", popup.gameObject, "Parabens!", 1).gameObject;
-		popup.lose = Text("Perdeu", popup.gameObject, "Tentar de novo", 1).gameObject;
-		popup.win.AddComponent<TranslateText>();
-		popup.lose.AddComponent<TranslateText>();
+		popup.win = Obj("Ganhou", popup.gameObject);
+		popup.lose = Obj("Perdeu", popup.gameObject);
+		Text("Texto", popup.win, "Parabens!", 1).gameObject.AddComponent<TranslateText>();
+		Text("Texto", popup.lose, "Tentar de novo", 1).gameObject.AddComponent<TranslateText>();
 		popup.gameObject.SetActive(false);
 		Button("PresenteBlocker", result).SetActive(false);
 		Button("Presente", result, 0, -2).AddComponent<PresenteClick>().gameObject.SetActive(false);
