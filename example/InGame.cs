@@ -1,5 +1,5 @@
 // The in-game scene (build index 1): the menu skeleton the scripts look up by name; each part of the
-// scene is built by its own file (mission and caller, cards, outfit, extras, controls).
+// scene is built by its own file (mission and caller, cards, extras, outfit, controls).
 using UnityEngine;
 
 public static partial class Scenes
