@@ -53,7 +53,9 @@ public static partial class Scenes
 		GameObject hud = Obj("Interface", null, 0, 0, 2);
 		GameObject estilo = Obj("Estilo", hud, -4, 4);
 		GameObject barra = Obj("Barra", estilo);
-		BarraDeEstilo style = Button("BarraDeEstilo", barra).AddComponent<BarraDeEstilo>();
+		GameObject fill = Obj("BarraDeEstilo", barra);
+		fill.AddComponent<Renderer>();
+		BarraDeEstilo style = fill.AddComponent<BarraDeEstilo>();
 		style.title = Text("Titulo", estilo, "", 1);
 		style.particles = Obj("Particulas", barra).AddComponent<ParticleSystem>();
 		goButton go = Button("Go", hud, 5.5f, -4).AddComponent<goButton>();
@@ -125,14 +127,14 @@ public static partial class Scenes
 	/// <summary>The result: the carried Amy, her highlighted items, then the popup with the stars and the gift.</summary>
 	static void MenuResult()
 	{
-		// The carried Amy shows in this scene.
+		// The carried Amy shows in this scene (no script turns it on; the result and the ending find it by name).
 		if (replicateActiveAmy.replica != null)
 			replicateActiveAmy.replica.SetActive(true);
 		GameObject result = Obj("Resultado", null, 0, 0, 1);
 		PopupFinal popup = Obj("PopupFinal", result).AddComponent<PopupFinal>();
 		popup.estrelas = new GameObject[3];
 		for (int i = 0; i < 3; i++)
-			(popup.estrelas[i] = Button("Estrela" + (i + 1), popup.gameObject, 2 * i - 2, 1)).SetActive(false);
+			(popup.estrelas[i] = Obj("Estrela" + (i + 1), popup.gameObject, 2 * i - 2, 1)).SetActive(false);
 		popup.win = Obj("Ganhou", popup.gameObject);
 		popup.lose = Obj("Perdeu", popup.gameObject);
 		Text("Texto", popup.win, "Parabens!", 1).gameObject.AddComponent<TranslateText>();
