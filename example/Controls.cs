@@ -72,12 +72,12 @@ public static partial class Scenes
 		mundos.AddComponent<MundoAutoSelect>();
 		for (int i = 1; i <= 3; i++)
 		{
-			GameObject missoes = Obj("Fases" + i);
+			GameObject missoes = Obj("Missoes" + i);
 			OnEnableZoomIn zoom = missoes.AddComponent<OnEnableZoomIn>();
 			zoom.crescente = 1.2f;
 			zoom.final = 1;
 			missoes.SetActive(false);
-			GameObject mundo = Button("Mapa" + i, mundos);
+			GameObject mundo = Button("Mundo" + i, mundos);
 			controlActivation abre = mundo.AddComponent<controlActivation>();
 			abre.isOnScroll = true;
 			abre.toEnable = new[] { missoes };

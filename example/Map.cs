@@ -12,21 +12,17 @@ public static partial class Scenes
 		MapControls();
 		Button("Voltar", null, -7, 4).AddComponent<loadScene>().sceneName = "title";
 		Lives(Obj("Vidas", null, -5, 4));
-		GameObject[] worlds = { Obj("Missoes1"), Obj("Missoes2") };
-		for (int w = 0; w < 2; w++)
+		// The worlds of the scroller (MapControls): each locked until its mission, each opening its icons.
+		for (int w = 0; w < 3; w++)
 		{
-			GameObject world = Button("Mundo" + (w + 1), null, w * 4 - 2, -3.5f);
-			controlActivation open = world.AddComponent<controlActivation>();
-			open.toEnable = new[] { worlds[w] };
-			open.toDisable = new[] { worlds[1 - w] };
-			world.AddComponent<soundOnTap>();
+			GameObject world = GameObject.Find("Selecao/Mundos/Mundo" + (w + 1));
 			CheckMundoLocked check = world.AddComponent<CheckMundoLocked>();
 			check.mapNecessarioParaUnlock = w * 20 - 1;
 			check.lockScreen = Obj("Cadeado", world);
+			GameObject missoes = world.GetComponent<controlActivation>().toEnable[0];
 			for (int m = w * 20; m < w * 20 + 20; m++)
-				Button("Missao" + m, worlds[w], m % 5 * 2 - 4, 2 - m / 5 % 4 * 1.5f).AddComponent<loadMission>().mission = m;
+				Button("Missao" + m, missoes, m % 5 * 2 - 4, 2 - m / 5 % 4 * 1.5f).AddComponent<loadMission>().mission = m;
 		}
-		worlds[1].SetActive(false);
 	}
 
 	// The lives counter: the count, the countdown to the next life and the notice when one comes back.

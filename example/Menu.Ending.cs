@@ -41,7 +41,9 @@ public static partial class Scenes
 		GameObject cenas = Obj("Cenas", null, 0, 0, 20);
 		foreach (string lugar in new[] { "CASA", "CASTELO", "ESCOLA", "FLORESTA", "GALERIAS" })
 			Obj(lugar, cenas).AddComponent<Renderer>();
-		Obj("background").AddComponent<AudioSource>();
+		GameObject music = Obj("background");
+		music.AddComponent<AudioSource>();
+		music.AddComponent<dontdestroysound>();
 
 		// resetSelectedRun clears the selection through the scene's menu bar.
 		GameObject menu = Obj("Menu", null, 7.31667f, 0, 10);

@@ -6,7 +6,7 @@ public static class Program
 {
 	public static void Main()
 	{
-		Player.Reset(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dressup-example"));
+		Player.Reset();
 		Scenes.Register();
 		Application.LoadLevel("title");
 		Player.Run(1f);

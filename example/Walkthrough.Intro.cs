@@ -10,11 +10,6 @@ public static partial class Walkthrough
 		currentScreen.instance.setScreen(currentScreen.screens.TITLE);
 		Player.Frame();
 		Player.Tap(GameObject.Find("PlayButton"));
-		if (Application.loadedLevelName == "map")
-		{
-			Player.Frame();
-			Player.Tap(GameObject.Find("Missao0"));
-		}
 		Player.Run(0.7f);
 		MissionData m = Mission.data;
 		Console.WriteLine("mission " + m.idMap + " (" + m.resourceName + "): " + m.lugar + ", " + m.pessoa + ", style " + m.estilo

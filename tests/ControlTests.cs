@@ -52,7 +52,7 @@ public class ControlTests
 		Assert.False(mundos.gameObject.activeInHierarchy);
 		Assert.Empty(ControlTextureVisible.loadedMaterials);
 		Player.Run(1);
-		Assert.Equal(Vector3.one, GameObject.Find("Fases2").transform.localScale);
+		Assert.Equal(Vector3.one, GameObject.Find("Missoes2").transform.localScale);
 		Assert.Empty(Player.Errors);
 	}
 

@@ -55,6 +55,7 @@ public class LivesTests
 		Player.Tap(GameObject.Find("Pausa/Sair"));
 		Assert.Equal((0, "map"), (data.vidas, Application.loadedLevelName));
 		Player.Frame();
+		MissionTests.OpenWorld("Mundo1");
 		Player.Tap(GameObject.Find("Missao0"));
 		Assert.Equal("0", Text("Vidas/Quantidade"));
 		button = WaitForALife("VidasTimerHolder(Clone)");

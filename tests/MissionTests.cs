@@ -6,6 +6,17 @@ public class MissionTests
 	static string Text(Transform t) => t.GetComponent<TextMesh>().text;
 	static string Text(string path) => Text(GameObject.Find(path).transform);
 
+	/// <summary>A short tap on a world of the map's scroller, once it has turned to its place, which
+	/// opens the world's mission icons.</summary>
+	public static void OpenWorld(string name)
+	{
+		Player.Run(1.5f);
+		Vector3 at = GameObject.Find("Selecao/Mundos/" + name).transform.position;
+		ControlTests.Touch(at.x, at.y, TouchPhase.Began);
+		ControlTests.Touch(at.x, at.y, TouchPhase.Ended);
+		Player.Frame();
+	}
+
 	[Fact]
 	public void PlayStartsMissionZeroFirstThenTheMapLocksShowsStarsAndLoadsMissions()
 	{
@@ -23,24 +34,25 @@ public class MissionTests
 		Player.Tap(GameObject.Find("PlayButton"));
 		Assert.Equal("map", Application.loadedLevelName);
 		Player.Frame();
+		Assert.NotNull(GameObject.Find("Mundo2/Cadeado"));
+		OpenWorld("Mundo2");
+		Assert.Null(GameObject.Find("Missoes2"));
+		OpenWorld("Mundo1");
 		GameObject done = GameObject.Find("Missao0"), next = GameObject.Find("Missao1"), locked = GameObject.Find("Missao2");
 		Assert.False(done.renderer.enabled || next.renderer.enabled);
 		Assert.True(locked.renderer.enabled);
 		Assert.NotNull(done.transform.Find("2estrela(Clone)"));
 		Assert.Equal(0, next.transform.childCount);
-		Assert.NotNull(GameObject.Find("Mundo2/Cadeado"));
-		Player.Tap(GameObject.Find("Mundo2"));
 		Player.Tap(locked);
-		Assert.Null(GameObject.Find("Missoes2"));
 		Assert.Equal("map", Application.loadedLevelName);
 		Assert.True(Player.Tap(next));
 		Assert.Equal(("in-game", 1), (Application.loadedLevelName, data.currentMission));
 
 		data.lastCronologyMission = 19;
 		Application.LoadLevel("map");
-		Assert.Null(GameObject.Find("Mundo2/Cadeado"));
-		Player.Tap(GameObject.Find("Mundo2"));
 		Player.Frame();
+		Assert.Null(GameObject.Find("Mundo2/Cadeado"));
+		OpenWorld("Mundo2");
 		Assert.True(Player.Tap(GameObject.Find("Missao20")));
 		Assert.Equal(("interlevel-offer", 20), (Application.loadedLevelName, data.currentMission));
 		Assert.Empty(Player.Errors);
