@@ -127,7 +127,6 @@ public static partial class Scenes
 		vitrine.AddComponent<ShowClothes>().targetPosition1 = Vector3.zero;
 	}
 
-	static void PrefabsControls() { }
 
 	/// <summary>The camera boxed to 4:3 with its four bar covers, the kept music with its button, the banner.</summary>
 	static void Screens()

@@ -48,6 +48,7 @@ public static partial class Scenes
 		GameObject dresses = Obj("Vestidos", menu, -2, -3);
 		MenuItem("item0801", dresses, amy, bar.transform, false);
 		MenuItem("item0804", dresses, amy, bar.transform, true).transform.localPosition = new Vector3(1.5f, 0, 0);
+		MenuItem("item0501", Obj("Acessorios", menu, 1, -3), amy, bar.transform, false);
 
 		// The style bar (its Start looks up the Go button two levels above its parent), Go, the clock.
 		GameObject hud = Obj("Interface", null, 0, 0, 2);
@@ -82,6 +83,7 @@ public static partial class Scenes
 	static GameObject MenuItem(string itemId, GameObject parent, Transform amy, Transform bar, bool locked)
 	{
 		GameObject item = Button(itemId, parent);
+		item.AddComponent<readLevelRequired>();
 		controlActivation control = item.AddComponent<controlActivation>();
 		control.isLocked = locked;
 		control.toEnable = Pieces(amy, itemId);

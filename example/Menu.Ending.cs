@@ -23,13 +23,11 @@ public static partial class Scenes
 		ender.suc.mensagem = Obj("Mensagem", ender.suc.gameObject);
 		ender.suc.mensagem.SetActive(false);
 
-		// The result popup's Continuar starts the ending (on the scene root when no result part is built).
-		Object[] result = Object.FindObjectsOfType(typeof(Hightlights));
-		ender.popup = result.Length > 0 ? ((Hightlights)result[0]).popup : null;
-		GameObject continuar = Button("Continuar", ender.popup != null ? ender.popup.GetComponent<PopupFinal>().win : null);
-		controlActivation start = continuar.AddComponent<controlActivation>();
+		// The result popup's Continuar starts the ending.
+		ender.popup = ((Hightlights)Object.FindObjectsOfType(typeof(Hightlights))[0]).popup;
+		controlActivation start = Button("Continuar", ender.popup.GetComponent<PopupFinal>().win).AddComponent<controlActivation>();
 		start.toEnable = new GameObject[] { box.enredo };
-		start.toDisable = new GameObject[] { ender.popup != null ? ender.popup : continuar };
+		start.toDisable = new GameObject[] { ender.popup };
 
 		foreach (bool left in new[] { true, false })
 		{

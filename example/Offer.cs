@@ -7,7 +7,6 @@ public static partial class Scenes
 	static void Offer()
 	{
 		MainCamera();
-		Loading();
 		GameObject oferta = Obj("Oferta");
 		GameObject comprar = Button("Comprar", oferta, 0, -2);
 		Label(comprar, "Peca ajuda a um adulto");

@@ -14,7 +14,7 @@ public static partial class Walkthrough
 		{
 			Player.Tap(GameObject.Find("Menu/Roupas"));
 			Player.Tap(GameObject.Find("Menu/Cartas/" + itemId + "/Botao"));
-			Player.Run(0.5f);
+			Player.Run(3);
 			Console.WriteLine("wears " + itemId + ": " + style + " " + pontuacao.stylesSelecteds[style] + " points, bar "
 				+ GameObject.Find("BarraDeEstilo").transform.localScale.x.ToString("0.00") + " of 2.5");
 		}
@@ -32,7 +32,7 @@ public static partial class Walkthrough
 		}
 		Player.Run(6);
 		AmyPersistentData data = AmyPersistentData.instance;
-		Console.WriteLine("result: " + data.estrelas[data.currentMission] + " stars kept, missions open up to " + data.lastCronologyMission
+		Console.WriteLine("result: " + data.estrelas[data.currentMission] + " stars kept, last finished mission " + data.lastCronologyMission
 			+ ", gift " + GameObject.Find("Resultado/Recompensas/Recompensa/Imagem").renderer.material.name);
 	}
 }

@@ -63,7 +63,7 @@ public class TranslateText : MonoBehaviour {
                     int room = Mathf.Max(0, maxCaracteres - currentLine.Length);
                     string thisLine = s.Substring(0, room);
                     string nextLine = s.Substring(room);
-                    returnValue += (currentLine + thisLine).TrimEnd(' ') + "\n";
+                    returnValue += currentLine + thisLine + "\n";
                     for (; nextLine.Length > maxCaracteres; nextLine = nextLine.Substring(maxCaracteres))
                         returnValue += nextLine.Substring(0, maxCaracteres) + "\n";
                     currentLine = nextLine + " ";

@@ -40,7 +40,7 @@ public class Util : MonoBehaviour {
 					int espaco = Mathf.Max(0, maxCaracteres-aux.Length);
 					string inicio = palavra.Substring(0,espaco);
 					string fim = palavra.Substring(espaco);
-					retorno += (aux +inicio).TrimEnd(' ')+ "\n";
+					retorno += aux +inicio+ "\n";
 					for(; fim.Length>maxCaracteres; fim = fim.Substring(maxCaracteres))
 						retorno += fim.Substring(0,maxCaracteres)+ "\n";
 					// The remainder already carries its trailing space, so the word is not

@@ -21,7 +21,7 @@ public class modifyStyleSelected : MonoBehaviour
 	public string itemId = "item";
 
 	/// <summary>
-	/// This method is waited to be called byt the isABox script.
+	/// Called by sendToSelected: on the item when it is selected, on its clone when it is taken off.
 	/// </summary>
 	public void UpdateStyles()
 	{

@@ -17,7 +17,7 @@ public class BootTests
 		string second = Host.Output(() => Host.Boot(folder));
 		Assert.Equal(2, AmyPersistentData.instance.launchedTimes);
 		Assert.Equal(4, AmyPersistentData.instance.vidas);
-		Assert.Equal(0, Host.Count(second, "in 1 DAY") + Host.Count(second, "in 7 DAY"));
+		Assert.Equal(0, Host.Count(second, "Notification"));
 		Assert.Empty(Player.Errors);
 	}
 

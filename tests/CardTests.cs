@@ -28,15 +28,6 @@ public class CardTests
 	static string State(string id) => Text(id, "Tarja/Texto") + "/" + Text(id, "Botao/Texto");
 	static float Bar() => GameObject.Find("progresso").transform.localScale.x;
 
-	// Amy's item the card wears (helper C's outfit part builds the real one).
-	static void Wearable(string group, string id)
-	{
-		GameObject amy = GameObject.Find("Amy") ?? Scenes.Obj("Amy");
-		Transform items = amy.transform.Find("Item" + group) ?? Scenes.Obj("Item" + group, amy).transform;
-		if (items.Find(id) == null)
-			Scenes.Obj(id, items.gameObject).SetActive(false);
-	}
-
 	// One touch through the points, one frame each, then a few frames without touch.
 	static void Feed(IEnumerable<Vector2> points, int times = 1)
 	{
@@ -126,6 +117,21 @@ public class CardTests
 	}
 
 	[Fact]
+	public void ALockedCardsBuyIsAnsweredUnpaidUntilATestRecordsThePurchase()
+	{
+		OpenCards(0);
+		Assert.True(Player.Tap(Part("item0804", "Botao")));
+		Assert.NotNull(GameObject.Find("feedbackItemFailed(Clone)"));
+		Assert.Equal("New/Buy", State("item0804"));
+
+		Soomla.Store.StoreInventory.SetPaidForTest(storeAssets.UNLOCK_EVERYTHING.ItemId);
+		Assert.True(Player.Tap(Part("item0804", "Botao")));
+		Assert.NotNull(GameObject.Find("feedbackItemSuccess(Clone)"));
+		Assert.Equal("Available/Use", State("item0804"));
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
 	public void ReuseLockCountsDownAndFreesTheCardUnlessTheFullVersionIsBought()
 	{
 		OpenCards(1, () => AmyPersistentData.instance.bloqueadosPosXEventos["item0702"] = DateTime.Now.AddSeconds(90.5));
@@ -152,7 +158,6 @@ public class CardTests
 	public void CareChallengesFillTheBarAndMoveTheCardAlongTheChainUntilWorn()
 	{
 		OpenCards(4);
-		Wearable("08", "03");
 		Assert.True(Player.Tap(Part("item0803", "Botao")));
 		Player.Frame();
 		GameObject steps = GameObject.Find("restaurar(Clone)").transform.Find("MiniGestos").gameObject;
@@ -186,8 +191,6 @@ public class CardTests
 	public void CombAndLensAreWornAndTheCardStaysReadyToComb()
 	{
 		OpenCards(4);
-		Wearable("01", "01");
-		Wearable("03", "01");
 		Assert.True(Player.Tap(Part("item0101", "Botao")));
 		Feed(Strokes(false, 7)); // comb: 3 x 2 vertical strokes
 		Assert.True(GameObject.Find("Amy").transform.Find("Item01/01").gameObject.activeSelf);

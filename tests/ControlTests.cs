@@ -5,7 +5,7 @@ using Xunit;
 public class ControlTests
 {
 	/// <summary>A touch at a world point for one frame.</summary>
-	public static void Touch(float x, float y, TouchPhase phase)
+	internal static void Touch(float x, float y, TouchPhase phase)
 	{
 		Player.Touch(Camera.main.WorldToScreenPoint(new Vector3(x, y)), phase);
 		Player.Frame();
@@ -53,6 +53,24 @@ public class ControlTests
 		Assert.Empty(ControlTextureVisible.loadedMaterials);
 		Player.Run(1);
 		Assert.Equal(Vector3.one, GameObject.Find("Missoes2").transform.localScale);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void TheSelectedBarFollowsADragAndSpringsBackWithinItsBoundsOnRelease()
+	{
+		OutfitTests.Play(0);
+		OutfitTests.Use("item0601");
+		Player.Run(1);
+		Transform bar = GameObject.Find("Menu/BarraSubmenu/Selected").transform;
+		Vector3 at = bar.position + new Vector3(0, 2);
+		Touch(at.x, at.y, TouchPhase.Began);
+		for (int i = 1; i <= 6; i++)
+			Touch(at.x, at.y - 0.5f * i, TouchPhase.Moved);
+		Assert.True(bar.localPosition.y < -0.5f);
+		Touch(at.x, at.y - 3, TouchPhase.Ended);
+		Player.Run(1.5f);
+		Near(Vector3.zero, bar.localPosition);
 		Assert.Empty(Player.Errors);
 	}
 

@@ -8,7 +8,7 @@ public class MissionTests
 
 	/// <summary>A short tap on a world of the map's scroller, once it has turned to its place, which
 	/// opens the world's mission icons.</summary>
-	public static void OpenWorld(string name)
+	internal static void OpenWorld(string name)
 	{
 		Player.Run(1.5f);
 		Vector3 at = GameObject.Find("Selecao/Mundos/" + name).transform.position;
@@ -76,9 +76,8 @@ public class MissionTests
 		Player.Run(0.2f);
 		Assert.True(caller.activeSelf);
 
-		// Below mission 1's level gate: a random mission whose range holds the last one finished (0).
-		data.level = 0;
-		data.currentMission = 1;
+		// Below mission 5's level gate (2): a random mission whose range holds the last one finished (0).
+		data.currentMission = 5;
 		data.lastCronologyMission = 0;
 		AdmobAds.showOnGameLevel = true;
 		output = Host.Output(() => { Application.LoadLevel("in-game"); Player.Frame(); });

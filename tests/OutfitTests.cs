@@ -101,6 +101,20 @@ public class OutfitTests
 	}
 
 	[Fact]
+	public void AMenuItemListedByLevelIsLockedBelowItsLevelAndOpensAtIt()
+	{
+		Play(0);
+		GameObject item = GameObject.Find("Menu/Acessorios/item0501");
+		Assert.True(item.GetComponent<controlActivation>().isLocked);
+		Assert.NotNull(item.transform.Find("locked"));
+		AmyPersistentData.instance.level = 3;
+		item.SetActive(false);
+		item.SetActive(true);
+		Assert.False(item.GetComponent<controlActivation>().isLocked);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
 	public void ScoreIsStylePointsTimesTenWithClothesAndLimitsAndOnlyAWinLocksTheItems()
 	{
 		Host.Boot();
@@ -156,8 +170,13 @@ public class OutfitTests
 	{
 		Play(2);
 		Use("item0801", "item0201");
+		Player.Run(0.7f);
+		Transform enredo = GameObject.Find("Enredo").transform;
+		for (int i = 0; i < enredo.childCount; i++)
+			Player.Tap(enredo.GetChild(i).Find("Avancar").gameObject);
 		GameObject clock = GameObject.Find("Interface").transform.Find("Desafio").gameObject;
-		clock.SetActive(true); // as the challenge popup closes
+		Assert.False(clock.activeSelf);
+		Assert.True(Player.Tap(GameObject.Find("PopupDesafio/Fechar")));
 		TextMesh text = clock.GetComponent<TextMesh>();
 		Assert.Equal("1:30", text.text);
 		Player.Run(1.01f);

@@ -56,7 +56,7 @@ public class TranslationTests
 	[Theory]
 	[InlineData("abcdefgh", "abcde\nfgh ")]
 	[InlineData("ab abcdefghijklm xy", "ab ab\ncdefg\nhijkl\nm xy ")]
-	[InlineData("abcdefghij abcdefgh", "abcde\nfghij\nabcde\nfgh ")]
+	[InlineData("abcdefghij abcdefgh", "abcde\nfghij \nabcde\nfgh ")]
 	public void LongWordsAreCutIntoLinesOfTheLimit(string text, string wrapped)
 	{
 		Assert.Equal(wrapped, Util.AddBreakLines(text, 5));

@@ -60,10 +60,7 @@ namespace Soomla.Store
         public static bool NonConsumableItemExists(string itemId) => paid.Contains(itemId);
 
         // Test-only: nothing in the game, the example or the stand-ins calls it.
-        public static void SetPaidForTest(string itemId, bool isPaid = true)
-        {
-            if (isPaid) paid.Add(itemId); else paid.Remove(itemId);
-        }
+        public static void SetPaidForTest(string itemId) => paid.Add(itemId);
     }
 
     public static class SoomlaStore

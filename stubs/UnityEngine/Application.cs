@@ -13,7 +13,9 @@ namespace UnityEngine
         static SystemLanguage? language;
 
         public static string loadedLevelName { get; internal set; } = "";
-        public static string persistentDataPath { get; internal set; } = Directory.CreateTempSubdirectory().FullName;
+        static string dataPath;
+        // A temporary folder until the host names one.
+        public static string persistentDataPath { get => dataPath ??= Directory.CreateTempSubdirectory().FullName; internal set => dataPath = value; }
         public static int targetFrameRate { get; set; } = -1;
 
         // From the current UI culture unless the host sets it.
@@ -133,9 +135,9 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended, Canceled }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public struct Ray
     {
@@ -146,16 +148,15 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
     }
 
     public static class Physics
     {
         // The nearest enabled BoxCollider on an active scene object, as an axis-aligned box.
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = float.PositiveInfinity)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             hitInfo = default;
+            float distance = float.PositiveInfinity;
             bool hit = false;
             foreach (GameObject go in Player.scene)
             {
@@ -176,7 +177,7 @@ namespace UnityEngine
                     if (near > far || near < 0f || near >= distance) continue;
                     distance = near;
                     hit = true;
-                    hitInfo = new RaycastHit { collider = box, point = ray.origin + ray.direction * near, distance = near };
+                    hitInfo = new RaycastHit { collider = box };
                 }
             }
             return hit;
@@ -194,7 +195,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; } = 1f / 30f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get; } = 0.02f;
     }
 
     public static class Debug
@@ -217,6 +218,6 @@ namespace UnityEngine
         Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian,
         Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian,
         Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified,
-        ChineseTraditional, Unknown, Hungarian = Hugarian
+        ChineseTraditional, Unknown
     }
 }

@@ -21,7 +21,6 @@ namespace UnityEngine
         public bool activeSelf { get; internal set; } = true;
         public bool activeInHierarchy => activeSelf && (transform.parentTransform == null || transform.parentTransform.gameObject.activeInHierarchy);
 
-        public GameObject() : this("New Game Object") { }
 
         // Joins the current scene, or is an asset while a prefab is being built.
         public GameObject(string name)

@@ -348,8 +348,9 @@ namespace UnityEngine
             if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type.IsValueType && custom) return true;
             if (typeof(Object).IsAssignableFrom(type)) { copy = Remap(value, map); return true; }
             if (depth > 7) return false;
-            Type element = type.IsArray && type.GetArrayRank() == 1 ? type.GetElementType()
-                : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+            Type listType = type;
+            while (listType != null && !(listType.IsGenericType && listType.GetGenericTypeDefinition() == typeof(List<>))) listType = listType.BaseType;
+            Type element = type.IsArray && type.GetArrayRank() == 1 ? type.GetElementType() : listType?.GetGenericArguments()[0];
             if (element != null)
             {
                 if (element.IsArray || !CopyValue(element, null, map, depth + 1, out _)) return false;
