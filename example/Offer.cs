@@ -24,12 +24,11 @@ public static partial class Scenes
 		return text;
 	}
 
-	// The tutorial holder stays when the tutorial removes itself; the mission clock hides it on a timeout.
+	// The tutorial holder stays when the tutorial removes itself; the mission clock (InGameOutfit) hides it
+	// on a timeout.
 	static void InGameExtras()
 	{
 		GameObject holder = Obj("Tutorial");
-		foreach (Desafio desafio in Object.FindObjectsOfType(typeof(Desafio)))
-			desafio.tutorial = holder;
 		Tutorial tutorial = Button("Balao", holder, -6, -3).AddComponent<Tutorial>();
 		tutorial.particleOnEnd = Resources.Load<GameObject>("tutorial/prefabs/fim");
 		tutorial.steps = new GameObject[3];
