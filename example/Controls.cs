@@ -1,4 +1,4 @@
-// Part of the host's scenes (owner: helper E): scrollers, menus, effects, sound, banner and cameras.
+// Part of the host's scenes: scrollers, menus, effects, sound, banner and cameras.
 using UnityEngine;
 
 public static partial class Scenes
@@ -61,8 +61,8 @@ public static partial class Scenes
 		Screens();
 		Obj("FundoMapa", null, 0, 0, 5).AddComponent<Renderer>().gameObject.AddComponent<ControlTexture>().pathToMaterial = "mapa/fundo";
 
-		// The worlds scroller, turned to the world of the next mission, in front of the map; a world tap
-		// opens its missions.
+		// The worlds scroller, turned to the world of the next mission, in front of the map; a world is
+		// locked until the mission before it is done, and its tap opens its mission icons.
 		GameObject selecao = Obj("Selecao", null, 0, 0, -2);
 		GameObject mundos = Button("Mundos", selecao);
 		Box(mundos, 0, 10, 4);
@@ -84,6 +84,11 @@ public static partial class Scenes
 			abre.toDisable = new[] { selecao };
 			mundo.AddComponent<soundOnTap>().clip = Resources.Load<AudioClip>("sons/click");
 			mundo.AddComponent<ControlTextureVisible>().pathToMaterial = "mapa/mundos";
+			CheckMundoLocked check = mundo.AddComponent<CheckMundoLocked>();
+			check.mapNecessarioParaUnlock = (i - 1) * 20 - 1;
+			check.lockScreen = Obj("Cadeado", mundo);
+			for (int m = (i - 1) * 20; m < i * 20; m++)
+				Button("Missao" + m, missoes, m % 5 * 2 - 4, 2 - m / 5 % 4 * 1.5f).AddComponent<loadMission>().mission = m;
 		}
 		Arrow("SetaEsquerda", selecao, -6, 1, mundos);
 		pulsando pulso = Arrow("SetaDireita", selecao, 6, -1, mundos).AddComponent<pulsando>();

@@ -1,4 +1,4 @@
-// Part of the host's scenes (owner: helper B): the clothing cards, the care buttons and the
+// Part of the host's scenes: the clothing cards, the care buttons and the
 // challenge popups.
 using System;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Part of the host's scenes (owner: helper C): Amy and her clothes, what the cards and the menu items
+// Part of the host's scenes: Amy and her clothes, what the cards and the menu items
 // switch on her, the selected bar's fields, the style bar, the Go button, the mission clock and the fail
 // popup; the result part of the "menu" scene; the hint prefabs.
 using UnityEngine;
@@ -13,9 +13,9 @@ public static partial class Scenes
 			Obj("00", Obj("Item" + g, amy.gameObject)).AddComponent<Renderer>();
 		foreach (string itemId in CardItems)
 		{
-			string g = itemId.Substring(4, 2), n = itemId.Substring(6, 2);
+			string g = itemId.Substring(4, 2);
 			Transform group = amy.Find("Item" + g) ?? Obj("Item" + g, amy.gameObject).transform;
-			foreach (string part in g == "02" ? new[] { n, n + "B" } : g == "10" ? new[] { n + "E", n + "D" } : new[] { n })
+			foreach (string part in Parts(itemId))
 			{
 				GameObject piece = Obj(part, group.gameObject);
 				piece.AddComponent<Renderer>();
@@ -28,11 +28,10 @@ public static partial class Scenes
 		Transform cards = menu.transform.Find("Cartas");
 		controlActivation back = menu.transform.Find("fundo/Voltar").gameObject.AddComponent<controlActivation>();
 		back.toEnable = new GameObject[0];
-		back.toDisable = cards != null ? new[] { cards.gameObject } : new GameObject[0];
-		for (int i = 0; cards != null && i < cards.childCount; i++)
+		back.toDisable = new[] { cards.gameObject };
+		for (int i = 0; i < cards.childCount; i++)
 		{
 			Carta carta = cards.GetChild(i).GetComponent<Carta>();
-			if (carta == null) continue;
 			carta.toDisableOnSelect = carta.selectedGroup == 8 ? Covered(amy, carta.itemId) : new GameObject[0];
 			carta.toEnableOnDeselect = Covered(amy, carta.itemId);
 			carta.toDisableOnDeselect = Pieces(amy, carta.itemId);
@@ -63,7 +62,7 @@ public static partial class Scenes
 		go.desafio = Text("Desafio", hud, "", 1).gameObject.AddComponent<Desafio>();
 		go.desafio.menu = menu;
 		// The mission's tutorial holder, hidden when the time is up (the in-game tutorial sits in it).
-		go.desafio.tutorial = GameObject.Find("Tutorial") ?? Obj("Tutorial");
+		go.desafio.tutorial = GameObject.Find("Tutorial");
 
 		// The fail popup, with the retry button.
 		go.popOver = go.desafio.popOver = Obj("Falha", null, 0, 0, 1);
@@ -74,9 +73,7 @@ public static partial class Scenes
 
 		// The clock starts when the challenge popup closes, once the level has set Mission.data.
 		go.desafio.gameObject.SetActive(false);
-		GameObject close = GameObject.Find("PopupDesafio/Fechar");
-		if (close != null)
-			close.GetComponent<controlActivation>().toEnable = new[] { go.desafio.gameObject };
+		GameObject.Find("PopupDesafio/Fechar").GetComponent<controlActivation>().toEnable = new[] { go.desafio.gameObject };
 	}
 
 	/// <summary>A menu item that wears a dress: tapped, it switches Amy's pieces and lists its copy in the bar.</summary>
@@ -99,16 +96,15 @@ public static partial class Scenes
 		return item;
 	}
 
-	/// <summary>The pieces of an item on Amy (group 02 with its "B" part, group 10 with "E" and "D").</summary>
-	static GameObject[] Pieces(Transform amy, string itemId)
+	/// <summary>The parts of an item on Amy: group 02 with its "B" part, group 10 with "E" and "D".</summary>
+	static string[] Parts(string itemId)
 	{
-		Transform group = amy.Find("Item" + itemId.Substring(4, 2));
-		System.Collections.Generic.List<GameObject> found = new System.Collections.Generic.List<GameObject>();
-		foreach (string suffix in new[] { "", "B", "E", "D" })
-			if (group.Find(itemId.Substring(6, 2) + suffix) is Transform t)
-				found.Add(t.gameObject);
-		return found.ToArray();
+		string g = itemId.Substring(4, 2), n = itemId.Substring(6, 2);
+		return g == "02" ? new[] { n, n + "B" } : g == "10" ? new[] { n + "E", n + "D" } : new[] { n };
 	}
+
+	static GameObject[] Pieces(Transform amy, string itemId) =>
+		System.Array.ConvertAll(Parts(itemId), part => amy.Find("Item" + itemId.Substring(4, 2) + "/" + part).gameObject);
 
 	/// <summary>The default pieces an item covers: a dress covers the skirt and the blouse.</summary>
 	static GameObject[] Covered(Transform amy, string itemId)
@@ -139,8 +135,8 @@ public static partial class Scenes
 			(popup.estrelas[i] = Obj("Estrela" + (i + 1), popup.gameObject, 2 * i - 2, 1)).SetActive(false);
 		popup.win = Obj("Ganhou", popup.gameObject);
 		popup.lose = Obj("Perdeu", popup.gameObject);
-		Text("Texto", popup.win, "Parabens!", 1).gameObject.AddComponent<TranslateText>();
-		Text("Texto", popup.lose, "Tentar de novo", 1).gameObject.AddComponent<TranslateText>();
+		Label(popup.win, "Parabens!");
+		Label(popup.lose, "Tentar de novo");
 		popup.gameObject.SetActive(false);
 		Button("PresenteBlocker", result).SetActive(false);
 		Button("Presente", result, 0, -2).AddComponent<PresenteClick>().gameObject.SetActive(false);
@@ -170,7 +166,7 @@ public static partial class Scenes
 			Player.Prefab("tutorial/readytutorial/" + map, () =>
 			{
 				GameObject hint = Obj(map, null, 0, 0, 1);
-				Text("Texto", hint, "Escolha roupas do estilo pedido", 1).gameObject.AddComponent<TranslateText>();
+				Label(hint, "Escolha roupas do estilo pedido");
 				Button("Fechar", hint, 3, -2).AddComponent<DestroyOnTap>().toDestroy = hint;
 				return hint;
 			});

@@ -12,10 +12,8 @@ public static partial class Scenes
 		Button("Voltar", Obj("fundo", menu));
 		GameObject submenu = Obj("BarraSubmenu", menu);
 		GameObject selected = Obj("Selected", submenu);
-		// The bar's own collider, behind its items, so a drag on it moves the bar and the items take taps.
-		BoxCollider box = selected.AddComponent<BoxCollider>();
-		box.center = new Vector3(0, 0, 1);
-		box.size = new Vector3(1.5f, 6, 1);
+		selected.AddComponent<BoxCollider>();
+		Box(selected, 0, 1.5f, 6);
 		selected.AddComponent<manualScrollableHolder>().items = new GameObject[0];
 		selected.AddComponent<fishEyeScroll>();
 		animationSubmenu slide = submenu.AddComponent<animationSubmenu>();

@@ -1,4 +1,4 @@
-// Part of the host's scenes (owner: helper A): the map (worlds, mission icons, lives counter), the
+// Part of the host's scenes: the map (worlds, mission icons, lives counter), the
 // in-game mission part (Mission, the mission card, the challenge popup, the pause menu) and the story
 // prefabs (the caller and its lines, the wait-for-lives popup, a saved object).
 using UnityEngine;
@@ -12,17 +12,6 @@ public static partial class Scenes
 		MapControls();
 		Button("Voltar", null, -7, 4).AddComponent<loadScene>().sceneName = "title";
 		Lives(Obj("Vidas", null, -5, 4));
-		// The worlds of the scroller (MapControls): each locked until its mission, each opening its icons.
-		for (int w = 0; w < 3; w++)
-		{
-			GameObject world = GameObject.Find("Selecao/Mundos/Mundo" + (w + 1));
-			CheckMundoLocked check = world.AddComponent<CheckMundoLocked>();
-			check.mapNecessarioParaUnlock = w * 20 - 1;
-			check.lockScreen = Obj("Cadeado", world);
-			GameObject missoes = world.GetComponent<controlActivation>().toEnable[0];
-			for (int m = w * 20; m < w * 20 + 20; m++)
-				Button("Missao" + m, missoes, m % 5 * 2 - 4, 2 - m / 5 % 4 * 1.5f).AddComponent<loadMission>().mission = m;
-		}
 	}
 
 	// The lives counter: the count, the countdown to the next life and the notice when one comes back.

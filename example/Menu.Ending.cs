@@ -1,4 +1,4 @@
-// Part of the host's scenes (owner: helper F): the "menu" scene's ending story and the ender line
+// Part of the host's scenes: the "menu" scene's ending story and the ender line
 // prefabs.
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Part of the host's scenes (owner: helper D): the full-version offer scene, the in-game tutorial and
+// Part of the host's scenes: the full-version offer scene, the in-game tutorial and
 // share button, the store's feedback popups.
 using UnityEngine;
 

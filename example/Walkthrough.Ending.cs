@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static partial class Walkthrough
 {
-	static partial void Ending()
+	static void Ending()
 	{
 		Player.Run(3f);
 		if (!Player.Tap(GameObject.Find("Continuar")))

@@ -1,11 +1,11 @@
-// The example's intro (owner: helper A): from the title into mission 0, then the caller's lines one
+// The example's intro: from the title into mission 0, then the caller's lines one
 // tap at a time until the challenge popup shows.
 using System;
 using UnityEngine;
 
 public static partial class Walkthrough
 {
-	static partial void Intro()
+	static void Intro()
 	{
 		currentScreen.instance.setScreen(currentScreen.screens.TITLE);
 		Player.Frame();

@@ -1,4 +1,4 @@
-// The example's outfit (owner: helper C): closes the challenge popup, wears free items with the cards,
+// The example's outfit: closes the challenge popup, wears free items with the cards,
 // presses Go and follows the result scene: the highlighted items, the stars and the gift.
 using System;
 using System.Collections.Generic;
@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static partial class Walkthrough
 {
-	static partial void Outfit()
+	static void Outfit()
 	{
 		Player.Tap(GameObject.Find("PopupDesafio/Fechar"));
 		pontuacao.Style style = Mission.data.estilo;

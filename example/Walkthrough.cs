@@ -10,8 +10,4 @@ public static partial class Walkthrough
 		Outfit();
 		Ending();
 	}
-
-	static partial void Intro();
-	static partial void Outfit();
-	static partial void Ending();
 }

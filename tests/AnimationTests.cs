@@ -5,7 +5,7 @@ using Wrap = BaseSpline.SplineWrapMode;
 // J19: animations and effects.
 public class AnimationTests
 {
-	static void Near(Vector3 expected, Vector3 actual, float within = 0.02f) => Assert.True(Vector3.Distance(expected, actual) < within, expected + " != " + actual);
+	internal static void Near(Vector3 expected, Vector3 actual, float within = 0.02f) => Assert.True(Vector3.Distance(expected, actual) < within, expected + " != " + actual);
 
 	/// <summary>Runs frames until done; returns how near the object came to the point on the way.</summary>
 	static float Walk(Transform t, Vector3 point, System.Func<bool> done)

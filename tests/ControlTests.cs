@@ -11,7 +11,7 @@ public class ControlTests
 		Player.Frame();
 	}
 
-	static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 0.02f, expected + " != " + actual);
+	static void Near(Vector3 expected, Vector3 actual) => AnimationTests.Near(expected, actual);
 
 	[Fact]
 	public void WorldsTurnToTheNextMissionFollowADragSnapOnReleaseAndATapOpensTheWorld()

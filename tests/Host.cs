@@ -8,17 +8,15 @@ using UnityEngine;
 
 public static class Host
 {
-	// Every launch's prefs folder, emptied when the test run starts.
-	static readonly string Root = Path.Combine(Path.GetTempPath(), "dressup-tests");
+	// One folder per test run holds every launch's prefs folder.
+	static readonly string Root = Directory.CreateTempSubdirectory("dressup-tests").FullName;
 	static int launches;
 
 	/// <summary>Resets the game's and the services' statics, the engine and its prefs folder,
 	/// registers the example's scenes and loads the title scene. Returns the prefs folder.</summary>
 	public static string Boot(string folder = null)
 	{
-		if (launches++ == 0 && Directory.Exists(Root))
-			Directory.Delete(Root, true);
-		Player.Reset(folder ?? Path.Combine(Root, launches.ToString()));
+		Player.Reset(folder ?? Path.Combine(Root, (++launches).ToString()));
 		ResetStatics(typeof(AmyPersistentData).Assembly);
 		ResetStatics(typeof(Soomla.Store.SoomlaStore).Assembly);
 		Scenes.Register();

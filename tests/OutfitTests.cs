@@ -56,10 +56,9 @@ public class OutfitTests
 		Assert.Equal(4, Bar.childCount);
 
 		// A short touch on the dress's copy in the bar takes it off: its points go, the defaults show.
-		Vector3 p = Camera.main.WorldToScreenPoint(sendToSelected.selecteds[8].transform.position);
-		Player.Touch(p, TouchPhase.Began);
-		Player.Frame();
-		Player.Touch(p, TouchPhase.Ended);
+		Vector3 p = sendToSelected.selecteds[8].transform.position;
+		ControlTests.Touch(p.x, p.y, TouchPhase.Began);
+		ControlTests.Touch(p.x, p.y, TouchPhase.Ended);
 		Player.Run(0.1f);
 		Assert.False(On("Item08/01"));
 		Assert.True(On("Item06/00") && On("Item07/00"));

@@ -5,10 +5,7 @@ public class TutorialTests
 {
 	static GameObject Load(int mission)
 	{
-		Host.Boot();
-		AmyPersistentData.instance.currentMission = mission;
-		Application.LoadLevel("in-game");
-		Player.Frame();
+		OutfitTests.Play(mission);
 		return GameObject.Find("Tutorial/Balao");
 	}
 
