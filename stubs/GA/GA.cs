@@ -7,8 +7,7 @@ namespace GA
     {
         public static class Design
         {
-            public static void NewEvent(string eventName) { Console.WriteLine("GA design " + eventName); }
-            public static void NewEvent(string eventName, float? eventValue) { Console.WriteLine("GA design " + eventName + (eventValue.HasValue ? " " + eventValue : "")); }
+            public static void NewEvent(string eventName, float? eventValue = null) { Console.WriteLine("GA design " + eventName + (eventValue.HasValue ? " " + eventValue : "")); }
         }
 
         public static class Business

@@ -102,7 +102,7 @@ namespace UnityEngine
             Application.ResetLanguage();
             Screen.width = 1024;
             Screen.height = 768;
-            Application.persistentDataPath = persistentDataPath ?? Directory.CreateTempSubdirectory().FullName;
+            Application.persistentDataPath = persistentDataPath;
             Directory.CreateDirectory(Application.persistentDataPath);
             PlayerPrefs.Reload();
         }

@@ -136,10 +136,8 @@ namespace UnityEngine
     [Serializable]
     public struct Keyframe
     {
-        public float time, value, inTangent, outTangent;
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
+        public float time, value;
+        public Keyframe(float time, float value) { this.time = time; this.value = value; }
     }
 
     [Serializable]
@@ -148,7 +146,8 @@ namespace UnityEngine
         public Keyframe[] keys;
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 
-        // Hermite between the keys around time; clamped to the first/last value outside them.
+        // Hermite between the keys around time (flat tangents, as keys made from a time and a value
+        // have); clamped to the first/last value outside them.
         public float Evaluate(float time)
         {
             if (keys.Length == 0) return 0f;
@@ -157,11 +156,8 @@ namespace UnityEngine
             while (i < keys.Length && keys[i].time < time) i++;
             if (i == keys.Length) return keys[i - 1].value;
             Keyframe k0 = keys[i - 1], k1 = keys[i];
-            float dt = k1.time - k0.time;
-            if (float.IsInfinity(k0.outTangent) || float.IsInfinity(k1.inTangent)) return k0.value;
-            float t = (time - k0.time) / dt, t2 = t * t, t3 = t2 * t;
-            return (2 * t3 - 3 * t2 + 1) * k0.value + (t3 - 2 * t2 + t) * k0.outTangent * dt
-                + (-2 * t3 + 3 * t2) * k1.value + (t3 - t2) * k1.inTangent * dt;
+            float t = (time - k0.time) / (k1.time - k0.time), t2 = t * t, t3 = t2 * t;
+            return (2 * t3 - 3 * t2 + 1) * k0.value + (-2 * t3 + 3 * t2) * k1.value;
         }
     }
 }
