@@ -138,6 +138,8 @@ public class CardTests
 		Assert.Equal("Locked/Unlock", State("item0702"));
 		Assert.NotNull(Part("item0702", "Botao").GetComponent<CartaBotaoComprar>());
 		Assert.True(Part("item0702", "Timer").activeSelf);
+		AmyPersistentData.instance.bloqueadosPosXEventos["item0702"] = DateTime.Now.AddSeconds(90.4);
+		Player.Frame();
 		Assert.Equal("1:30", Text("item0702", "Timer"));
 
 		AmyPersistentData.instance.bloqueadosPosXEventos["item0702"] = DateTime.Now.AddSeconds(-1);
