@@ -125,9 +125,6 @@ public static partial class Scenes
 	/// <summary>The result: the carried Amy, her highlighted items, then the popup with the stars and the gift.</summary>
 	static void MenuResult()
 	{
-		// The carried Amy shows in this scene (no script turns it on; the result and the ending find it by name).
-		if (replicateActiveAmy.replica != null)
-			replicateActiveAmy.replica.SetActive(true);
 		GameObject result = Obj("Resultado", null, 0, 0, 1);
 		PopupFinal popup = Obj("PopupFinal", result).AddComponent<PopupFinal>();
 		popup.estrelas = new GameObject[3];

@@ -1,4 +1,5 @@
-// The title scene: the persistent game object, the screens and the play button.
+// The title scene: the persistent game object, the screens (the splash goes on to the title by a tap
+// or after 2 s; the title's credits button and the credits' back button) and the play button.
 using UnityEngine;
 
 public static partial class Scenes
@@ -18,10 +19,20 @@ public static partial class Scenes
 
 		Loading();
 		currentScreen screens = Obj("Screens").AddComponent<currentScreen>();
-		screens.splashScreen = Obj("Splash", screens.gameObject);
+		screens.splashScreen = Button("Splash", screens.gameObject);
 		screens.titleScreen = Obj("Title", screens.gameObject);
 		screens.creditsScreen = Obj("Credits", screens.gameObject);
+		ScreenButton(screens.splashScreen, currentScreen.screens.TITLE).tempo = 2;
 		Button("PlayButton", screens.titleScreen).AddComponent<PlayButton>();
+		ScreenButton(Button("CreditsButton", screens.titleScreen), currentScreen.screens.CREDITS);
 		Button("ResetButton", screens.creditsScreen).AddComponent<resetGameData>();
+		ScreenButton(Button("BackButton", screens.creditsScreen), currentScreen.screens.TITLE);
+	}
+
+	static changeScreen ScreenButton(GameObject button, currentScreen.screens screen)
+	{
+		changeScreen change = button.AddComponent<changeScreen>();
+		change.screen = screen;
+		return change;
 	}
 }

@@ -1,4 +1,4 @@
-// The example's intro: from the title into mission 0, then the caller's lines one
+// The example's intro: from the splash and the title into mission 0, then the caller's lines one
 // tap at a time until the challenge popup shows.
 using System;
 using UnityEngine;
@@ -7,7 +7,7 @@ public static partial class Walkthrough
 {
 	static void Intro()
 	{
-		currentScreen.instance.setScreen(currentScreen.screens.TITLE);
+		Player.Tap(GameObject.Find("Splash"));
 		Player.Frame();
 		Player.Tap(GameObject.Find("PlayButton"));
 		Player.Run(0.7f);

@@ -20,6 +20,7 @@ public class Hightlights : MonoBehaviour
 	public static int leftEstrelas = 0;
 	private void OnEnable()
 	{
+		replicateActiveAmy.replica.SetActive(true);
 		this.amyTransform = GameObject.Find("Amy-Final").transform;
 		// With no items for the style, the list is empty and the popup still appears once the
 		// counter settles.

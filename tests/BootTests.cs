@@ -27,12 +27,15 @@ public class BootTests
 		Host.Boot();
 		AmyPersistentData data = AmyPersistentData.instance;
 		data.level = 4; data.xp = 50; data.estrelas[0] = 3;
-		currentScreen.instance.setScreen(currentScreen.screens.CREDITS);
+		Assert.True(Player.Tap(GameObject.Find("Splash")));
+		Assert.True(Player.Tap(GameObject.Find("CreditsButton")));
 		Player.Frame();
 		GameObject reset = GameObject.Find("ResetButton");
 		Assert.True(Player.Tap(reset));
 		Assert.Equal(1, data.level);
 		Assert.Equal(0, data.xp);
 		Assert.Empty(data.estrelas);
+		Assert.True(Player.Tap(GameObject.Find("BackButton")));
+		Assert.NotNull(GameObject.Find("PlayButton"));
 	}
 }

@@ -4,18 +4,16 @@ using Xunit;
 
 public class EndingTests
 {
-	// A won mission m whose dressed Amy was carried into the result scene ("menu").
+	// Mission 0 won with free items, which carries the dressed Amy into the result scene ("menu"),
+	// then taken as mission m.
 	static GameObject WonMission(int m, string resource, bool cronology)
 	{
-		Host.Boot();
+		OutfitTests.Play(0);
+		OutfitTests.Use("item0601", "item0701", "item0201");
+		Player.Tap(GameObject.Find("Interface/Go"));
 		AmyPersistentData.instance.currentMission = m;
 		Mission.data = new MissionData { idMap = m, resourceName = resource, lugar = MissionData.Lugar.CASA, estilo = pontuacao.Style.VERAO };
 		Mission.cronology = cronology;
-		pontuacao.currentXp = 100;
-		pontuacao.stylesSelecteds[pontuacao.Style.VERAO] = 10;
-		replicateActiveAmy.replica = new GameObject("Amy-Final");
-		Object.DontDestroyOnLoad(replicateActiveAmy.replica);
-		Application.LoadLevel("menu");
 		Player.Run(3f);
 		Assert.True(Player.Tap(GameObject.Find("Continuar")));
 		Player.Run(1f);
@@ -65,7 +63,7 @@ public class EndingTests
 		Assert.Equal("in-game", Application.loadedLevelName);
 		Assert.Equal(1, AmyPersistentData.instance.currentMission);
 		Assert.Empty(pontuacao.stylesSelecteds);
-		Assert.True(replicateActiveAmy.replica == null);
+		Assert.Null(GameObject.Find("Amy-Final"));
 		Assert.Empty(Player.Errors);
 
 		// From mission 20 on, without the full version, the offer comes instead; random rows too.
@@ -81,14 +79,15 @@ public class EndingTests
 		GameObject enredo = WonMission(0, "evento01", true);
 		Renderer casa = GameObject.Find("Cenas/CASA").renderer;
 		Material fundo = casa.material;
-		Vector3 amy = replicateActiveAmy.replica.transform.position;
+		Transform final = GameObject.Find("Amy-Final").transform;
+		Vector3 amy = final.position;
 		Player.Tap(enredo.transform.Find("Frase1/Avancar").gameObject);
 		Player.Run(1f);
-		Assert.Equal(new Vector3(-33.85397f, -2.108795f, 100f), replicateActiveAmy.replica.transform.position);
+		Assert.Equal(new Vector3(-33.85397f, -2.108795f, 100f), final.position);
 		Assert.Same(Resources.Load<Material>("eventos/customizados/Materials/c2e1f3_fundo"), casa.sharedMaterial);
 		Player.Tap(enredo.transform.Find("Frase2/Avancar").gameObject);
 		Player.Run(1f);
-		Assert.Equal(amy, replicateActiveAmy.replica.transform.position);
+		Assert.Equal(amy, final.position);
 		Assert.Same(fundo, casa.sharedMaterial);
 		Assert.Empty(Player.Errors);
 	}

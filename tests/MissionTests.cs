@@ -22,8 +22,8 @@ public class MissionTests
 	{
 		Host.Boot();
 		AmyPersistentData data = AmyPersistentData.instance;
-		currentScreen.instance.setScreen(currentScreen.screens.TITLE);
-		Player.Frame();
+		Assert.False(Player.Tap(GameObject.Find("PlayButton")));
+		Player.Run(2f);
 		Assert.True(Player.Tap(GameObject.Find("PlayButton")));
 		Assert.Equal(("in-game", 0), (Application.loadedLevelName, data.currentMission));
 
