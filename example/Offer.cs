@@ -1,5 +1,5 @@
 // Part of the host's scenes: the full-version offer scene, the in-game tutorial and
-// share button, the store's feedback popups.
+// share button, the parental gate and the store's feedback popups.
 using UnityEngine;
 
 public static partial class Scenes
@@ -55,6 +55,20 @@ public static partial class Scenes
 
 	static void PrefabsInApp()
 	{
+		// The parental gate before a buy or a share: a sum, its right answer allows, the others close it.
+		Player.Prefab("prefabs/ParentalGate", () =>
+		{
+			GameObject gate = Obj("ParentalGate", null, 0, 0, -8);
+			gate.AddComponent<Renderer>();
+			Text("Pergunta", gate, "3 x 4 = ?");
+			foreach (int answer in new[] { 7, 12, 14 })
+			{
+				GameObject button = Button(answer.ToString(), gate, answer / 3 - 3, -1);
+				Text("Texto", button, answer.ToString());
+				if (answer == 12) button.AddComponent<ParentalCorrect>(); else button.AddComponent<ParentalWrong>();
+			}
+			return gate;
+		});
 		Player.Prefab("interlevel/prefabs/offer", () => Button("Offer"));
 		Player.Prefab("tutorial/prefabs/fim", () => { GameObject fim = Obj("Fim"); fim.AddComponent<ParticleSystem>(); return fim; });
 		Player.Prefab("inapp/prefabs/feedbackLoading", () => { GameObject popup = Button("feedbackLoading"); Label(popup, "Carregando..."); return popup; });

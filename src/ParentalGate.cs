@@ -17,8 +17,8 @@ public class ParentalGate : MonoBehaviour {
 	
 	public static void ShowGate () {
 
-        // ShowGate instantiates nothing and runs the callback at once whenever isAllowed is true.
-        AllowAction();
+        // The gate shows; its right answer (ParentalCorrect) runs the callback.
+        InstantiateParentalGate();
 	}
 
     public static void AllowAction()
@@ -30,7 +30,8 @@ public class ParentalGate : MonoBehaviour {
     }
 	
 	public static void InstantiateParentalGate(){
-		AllowAction();
+		isShowing = true;
+		currentGate = (GameObject) Instantiate(Resources.Load("prefabs/ParentalGate"));
 
 	}
 }

@@ -121,11 +121,13 @@ public class CardTests
 	{
 		OpenCards(0);
 		Assert.True(Player.Tap(Part("item0804", "Botao")));
+		Assert.True(Host.AnswerGate());
 		Assert.NotNull(GameObject.Find("feedbackItemFailed(Clone)"));
 		Assert.Equal("New/Buy", State("item0804"));
 
 		Soomla.Store.StoreInventory.SetPaidForTest(storeAssets.UNLOCK_EVERYTHING.ItemId);
 		Assert.True(Player.Tap(Part("item0804", "Botao")));
+		Assert.True(Host.AnswerGate());
 		Assert.NotNull(GameObject.Find("feedbackItemSuccess(Clone)"));
 		Assert.Equal("Available/Use", State("item0804"));
 		Assert.Empty(Player.Errors);

@@ -57,5 +57,8 @@ public static class Host
 		return writer.ToString();
 	}
 
+	/// <summary>Taps an answer of the parental gate that a buy or a share shows: the right one, or a wrong one.</summary>
+	public static bool AnswerGate(bool right = true) => Player.Tap(GameObject.Find("ParentalGate(Clone)/" + (right ? "12" : "7")));
+
 	public static int Count(string text, string part) => text.Split('\n').Count(l => l.Contains(part));
 }

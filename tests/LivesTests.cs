@@ -39,7 +39,7 @@ public class LivesTests
 		Assert.Equal(0, data.vidas);
 		Assert.StartsWith("09:5", Text("Pausa/Vidas/Tempo"));
 		Assert.StartsWith("09:5", Text("VidasTimerHolder(Clone)/Tempo"));
-		output = Host.Output(() => Player.Tap(GameObject.Find("VidasTimerHolder(Clone)/botao")));
+		output = Host.Output(() => { Player.Tap(GameObject.Find("VidasTimerHolder(Clone)/botao")); Host.AnswerGate(); });
 		Assert.Contains("ShowInApp:UnlockEverything", output);
 		Assert.NotNull(GameObject.Find("feedbackItemFailed(Clone)"));
 		Assert.Equal(0, data.vidas);

@@ -90,7 +90,7 @@ public class OutfitTests
 		Assert.Equal(0, Points(Style.VERMELHO));
 		Assert.Equal(0, Bar.childCount);
 		Assert.Null(GameObject.Find("feedbackItemFailed(Clone)"));
-		output += Host.Output(() => Player.Run(0.3f));
+		output += Host.Output(() => { Player.Run(0.3f); Host.AnswerGate(); });
 		Assert.Equal(2, Host.Count(output, "ShowInApp:UnlockEverything"));
 		Assert.NotNull(GameObject.Find("feedbackItemFailed(Clone)"));
 		Assert.False(controlActivation.readyToGo);

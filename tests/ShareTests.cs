@@ -22,6 +22,7 @@ public class ShareTests
 
 		// Not logged in: the stand-in's login fails, the loading popup goes and nothing is posted.
 		Assert.True(Player.Tap(button));
+		Assert.True(Host.AnswerGate());
 		Assert.Null(GameObject.Find("feedbackLoading(Clone)"));
 		Assert.Equal(5, data.vidas);
 		Assert.False(ControlInAppFlow.leavingForInApp);
@@ -30,6 +31,7 @@ public class ShareTests
 		FB.SetLoggedInForTest(true);
 		FB.SetFeedAnswerForTest("{\"id\":\"10_20\"}");
 		Assert.True(Player.Tap(button));
+		Assert.True(Host.AnswerGate());
 		Assert.Equal(4, data.vidas);
 		Assert.True(DateTime.Now - data.lastShare < TimeSpan.FromMinutes(1));
 		Assert.Null(GameObject.Find("Compartilhar"));
@@ -50,6 +52,7 @@ public class ShareTests
 		data.lastShare = DateTime.Now.AddHours(-25);
 		FB.SetLoggedInForTest(true);
 		Assert.True(Player.Tap(LoadButton()));
+		Assert.True(Host.AnswerGate());
 		Assert.Equal(5, data.vidas);
 		Assert.NotNull(GameObject.Find("Compartilhar"));
 

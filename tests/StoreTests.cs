@@ -14,11 +14,21 @@ public class StoreTests
 		Player.Frame();
 		Assert.NotNull(GameObject.Find("Oferta/Offer(Clone)"));
 
-		// The gate lets the buy through; the store is asked with the loading popup up and answers unpaid.
+		// The gate shows first; a wrong answer closes it and asks the store nothing.
+		string output = Host.Output(() => Assert.True(Player.Tap(GameObject.Find("Comprar"))));
+		Assert.NotNull(GameObject.Find("ParentalGate(Clone)/Pergunta"));
+		output += Host.Output(() => Assert.True(Host.AnswerGate(false)));
+		Assert.Null(GameObject.Find("ParentalGate(Clone)"));
+		Assert.DoesNotContain("ShowInApp:UnlockEverything", output);
+		Assert.Null(GameObject.Find("feedbackLoading(Clone)"));
+
+		// The right answer lets the buy through; the store is asked with the loading popup up and answers unpaid.
 		bool loadingWhenAsked = false;
 		System.Action<PurchasableVirtualItem> cancelled = StoreEvents.OnMarketPurchaseCancelled;
 		StoreEvents.OnMarketPurchaseCancelled = item => { loadingWhenAsked = GameObject.Find("feedbackLoading(Clone)") != null; cancelled(item); };
-		string output = Host.Output(() => Assert.True(Player.Tap(GameObject.Find("Comprar"))));
+		Player.Tap(GameObject.Find("Comprar"));
+		output = Host.Output(() => Assert.True(Host.AnswerGate()));
+		Assert.Null(GameObject.Find("ParentalGate(Clone)"));
 		Assert.Contains("ShowInApp:UnlockEverything", output);
 		Assert.True(loadingWhenAsked);
 		Assert.Null(GameObject.Find("feedbackLoading(Clone)"));
@@ -38,6 +48,7 @@ public class StoreTests
 		// Paid: the success callbacks fill the lives and leave the offer scene for the mission.
 		StoreInventory.SetPaidForTest(storeAssets.UNLOCK_EVERYTHING.ItemId);
 		Assert.True(Player.Tap(GameObject.Find("Comprar")));
+		Assert.True(Host.AnswerGate());
 		Assert.Equal(5, AmyPersistentData.instance.vidas);
 		Assert.Equal("in-game", Application.loadedLevelName);
 		Application.LoadLevel("interlevel-offer");
@@ -53,6 +64,7 @@ public class StoreTests
 		Application.LoadLevel("interlevel-offer");
 		ControlInAppFlow.ShowFeedbackRestoreFailedTryBuy();
 		Assert.True(Player.Tap(GameObject.Find("feedbackRestoreFailedTryBuy(Clone)/Comprar")));
+		Assert.True(Host.AnswerGate());
 		Assert.Null(GameObject.Find("feedbackRestoreFailedTryBuy(Clone)"));
 		Assert.NotNull(GameObject.Find("feedbackItemFailed(Clone)"));
 
