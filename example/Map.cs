@@ -100,6 +100,7 @@ public static partial class Scenes
 			button.AddComponent<botaoEsperar>();
 			Text("Tempo", holder, "", 1).gameObject.AddComponent<calculateTimeToNextLife>();
 			Button("Fechar", holder, 3, 2).AddComponent<DestroyOnTap>().toDestroy = holder;
+			Lives(Obj("Contador", holder, 0, 2));
 			return holder;
 		});
 		Player.Prefab("prefabs/Enfeite", () =>

@@ -7,7 +7,7 @@ using System.Collections;
 public class DetectGesture : MonoBehaviour {
     public delegate void Callback();
     
-    protected ArrayList v3PointsOfGesture;
+    protected ArrayList v3PointsOfGesture = new ArrayList();
     
     public Callback callback;
     

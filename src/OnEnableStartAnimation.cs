@@ -18,6 +18,7 @@ public class OnEnableStartAnimation : MonoBehaviour {
 		if (Vector3.Distance(transform.localPosition, finalposition) < 0.1f) {
 			transform.localPosition = finalposition;
 			Destroy(this);
+			return;
 		}
 		
 		transform.localPosition = Vector3.SmoothDamp (transform.localPosition, finalposition, ref speed, timer);

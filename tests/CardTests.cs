@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -181,9 +182,8 @@ public class CardTests
 		Feed(Circle(6), 6); // wash: each sector round the object counts, 18 x 2
 		Assert.Equal("Wet/Dry", State("item0803"));
 
-		Feed(Strokes(true, 9)); // dry: 4 x 2 horizontal strokes
-		Assert.Equal("Wrinkled/Iron", State("item0803"));
-		Feed(Strokes(false, 7)); // iron: 3 x 2 vertical strokes
+		// Dry (4 x 2 horizontal strokes), then iron (3 x 2 vertical) with the finger still down.
+		Feed(Strokes(true, 9).Concat(Strokes(false, 8)));
 		Assert.Equal("Available/Use", State("item0803"));
 		Assert.Null(GameObject.Find("desamassar(Clone)"));
 		Assert.True(GameObject.Find("Amy").transform.Find("Item08/03").gameObject.activeSelf);

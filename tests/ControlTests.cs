@@ -111,7 +111,7 @@ public class ControlTests
 		Assert.False(painel.gameObject.activeSelf);
 		GameObject blush = GameObject.Find("Maquiagem/Blush");
 		Assert.Null(blush.transform.parent.GetComponent<OnEnableStartAnimation>());
-		Near(new Vector3(0, -3.5f), blush.transform.parent.localPosition);
+		Assert.Equal(new Vector3(0, -3.5f, 0), blush.transform.parent.localPosition);
 		Assert.True(Player.Tap(blush));
 		Assert.True(Player.Tap(GameObject.Find("Slider/Handle")));
 		Touch(1, 3.5f, TouchPhase.Moved);

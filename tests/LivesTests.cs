@@ -23,7 +23,7 @@ public class LivesTests
 		Host.Boot();
 		AmyPersistentData data = AmyPersistentData.instance;
 		data.vidas = 2;
-		data.currentMission = 0;
+		data.currentMission = 2;
 		Application.LoadLevel("in-game");
 		Player.Frame();
 		GameObject pause = GameObject.Find("BotaoPausa");
@@ -32,23 +32,24 @@ public class LivesTests
 		Assert.Equal(1, data.vidas);
 		Assert.Equal(1, Host.Count(output, "in 10 MINUTE"));
 		Assert.True(pause == null);
+		// The last life goes on a loss; the fail popup's retry opens the wait popup with its own counter.
 		Player.Frame();
-		Player.Tap(GameObject.Find("BotaoPausa"));
-		Player.Tap(GameObject.Find("Pausa/Reiniciar"));
+		OutfitTests.Use("item0601");
+		Player.Tap(GameObject.Find("Interface/Go"));
+		Assert.True(Player.Tap(GameObject.Find("Falha/PopUp/Lose/TentarDeNovo")));
 		Player.Frame();
 		Assert.Equal(0, data.vidas);
-		Assert.StartsWith("09:5", Text("Pausa/Vidas/Tempo"));
 		Assert.StartsWith("09:5", Text("VidasTimerHolder(Clone)/Tempo"));
+		Assert.StartsWith("09:5", Text("VidasTimerHolder(Clone)/Contador/Tempo"));
 		output = Host.Output(() => { Player.Tap(GameObject.Find("VidasTimerHolder(Clone)/botao")); Host.AnswerGate(); });
 		Assert.Contains("ShowInApp:UnlockEverything", output);
 		Assert.NotNull(GameObject.Find("feedbackItemFailed(Clone)"));
 		Assert.Equal(0, data.vidas);
-		pause = GameObject.Find("Pausa");
 		GameObject button = WaitForALife("VidasTimerHolder(Clone)");
-		Assert.Equal("1", Text("Pausa/Vidas/Quantidade"));
+		Assert.Equal("1", Text("VidasTimerHolder(Clone)/Contador/Quantidade"));
 		Assert.True(Player.Tap(button));
-		Assert.True(button == null && pause == null);
-		Assert.Equal("in-game", Application.loadedLevelName);
+		Assert.True(button == null);
+		Assert.Equal(("in-game", 2), (Application.loadedLevelName, data.currentMission));
 
 		Player.Frame();
 		Player.Tap(GameObject.Find("BotaoPausa"));
