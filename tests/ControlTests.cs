@@ -77,9 +77,7 @@ public class ControlTests
 	[Fact]
 	public void MenusSlideTheHolderClampsAndSnapsArrowsMoveItAndTheSliderSetsAlpha()
 	{
-		Host.Boot();
-		AmyPersistentData.instance.currentMission = 0;
-		Application.LoadLevel("in-game");
+		OutfitTests.Play(0);
 		Player.Run(1);
 		Transform painel = GameObject.Find("PainelCenarios").transform, cenarios = painel.Find("Cenarios");
 		Near(new Vector3(0, -3.5f), painel.localPosition);

@@ -92,9 +92,7 @@ public class MissionTests
 	[Fact]
 	public void TheCallerTypesEachLineWithItsSpeakerHidesAndShowsAgainThenOpensTheChallenge()
 	{
-		Host.Boot();
-		AmyPersistentData.instance.currentMission = 0;
-		Application.LoadLevel("in-game");
+		OutfitTests.Play(0);
 		Player.Run(0.7f);
 		Transform enredo = GameObject.Find("Enredo").transform, box = enredo.parent;
 		GameObject popup = enredo.GetComponent<CallLines>().popupDesafio;
