@@ -38,4 +38,32 @@ public class SaveTests
 		Assert.True(back != null);
 		Assert.Empty(Player.Errors);
 	}
+
+	[Fact]
+	public void AfterALoadTheNextSaveWritesTheObjectsTheSceneHolds()
+	{
+		Host.Boot();
+		Persister.setStrategy(new PersistStrategyUnityXML());
+		Persister.loadScene = true;
+		Application.LoadLevel("map");
+		GameObject item = (GameObject)Object.Instantiate(Resources.Load("prefabs/Enfeite"));
+		item.name = "Laco";
+		Object.DontDestroyOnLoad(item); // still in the reopened scene, with the saved id
+		Player.Frame();
+		Persister.save("slot1");
+		Persister.load("slot1");
+		Player.Frame();
+		Persister.save("slot2");
+		Persister.load("slot2");
+		Transform back = GameObject.Find("Laco").transform;
+
+		Persister.loadScene = false;
+		Persister.load("slot2");
+		back.position = new Vector3(4, 5, 0);
+		Persister.save("slot3");
+		Persister.loadScene = true;
+		Persister.load("slot3");
+		Assert.Equal(new Vector3(4, 5, 0), GameObject.Find("Laco").transform.position);
+		Assert.Empty(Player.Errors);
+	}
 }

@@ -109,8 +109,16 @@ namespace PersistentData {
 		{
 			// The state is read again here because the object instances created in load are not in
 			// the scene.
-			state = strategy.load(name);
-			nextGoodId = long.Parse(state.settings["next_good_id"]);
+			if (loadScene)
+			{
+				state = strategy.load(name);
+				nextGoodId = long.Parse(state.settings["next_good_id"]);
+			} else
+			{
+				// Without a scene load only the settings are restored; the scene's own objects stay
+				// registered under their ids.
+				state.settings = strategy.load(name).settings;
+			}
 
 			if (loadScene)
 			{
@@ -209,7 +217,8 @@ namespace PersistentData {
 		
 		public static void unregisterObject(PersistentObject objectToUnregister)
 		{
-			if (exists(objectToUnregister))
+			// Only the registered object itself: a loaded object may hold the same id.
+			if (exists(objectToUnregister) && state.objetcs[objectToUnregister.id] == objectToUnregister)
 			{
 				state.objetcs.Remove(objectToUnregister.id);
 			}
