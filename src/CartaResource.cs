@@ -122,6 +122,8 @@ public class CartaResource {
         // Row 0 is the header and is skipped.
         for(int c = 1; c < lines.Length; c++) {
             string line = lines[c];
+            // An empty line, such as the one after a trailing newline, names no item.
+            if(line.Length == 0) continue;
             string[] items = line.Split(';');
             
             CartaResource resource = new CartaResource();
@@ -133,7 +135,7 @@ public class CartaResource {
             
             // A full row is needed because index 9 is read. Shorter rows inherit everything from
             // the default card and get empty weights.
-            if(items.Length > 8) {
+            if(items.Length > 9) {
                 resource.itemId = items[0];
                 resource.missaoDeDesbloqueio = defaultCard.missaoDeDesbloqueio;
                 resource.itemPago = defaultCard.itemPago;
@@ -203,7 +205,7 @@ public class CartaResource {
             // Full rows need eleven fields since index 10 is read. Shorter rows, including a
             // trailing empty line, get neutral values: unlock mission -1, cooldown 1 and
             // difficulty 1.
-            if(items.Length > 8) {
+            if(items.Length > 10) {
                 resource.itemId = items[0];
                 resource.missaoDeDesbloqueio = int.Parse(items[1]);
                 resource.itemPago = items[2] == "SIM";

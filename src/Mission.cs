@@ -29,9 +29,9 @@ public class Mission : MonoBehaviour {
 			
 			// Cada mapa
 			string[] args = mission.Split(";"[0]);
-			// Split always returns at least one element, so a short row fails on the indexes below
-			// instead.
-			if (args.Length == 0) {
+			// An empty row, such as the one after a trailing newline, counts as past the end. Split
+			// always returns at least one element, so a short row fails on the indexes below.
+			if (mission.Length == 0) {
 				data = null;
 			} else {
 				data = new MissionData();
@@ -83,7 +83,8 @@ public class Mission : MonoBehaviour {
 			// Cada mapa
 			string[] mapArgs = mission.Split(";"[0]);
 			
-			// Every row is parsed, so a blank line, such as a trailing newline, throws here.
+			// A blank line, such as the one after a trailing newline, is no mission.
+			if (mission.Length == 0) continue;
 			int minimumLevel = int.Parse(mapArgs[3]);
 			int maximumLevel = int.Parse(mapArgs[4]);
 			

@@ -14,7 +14,8 @@ public class enredoScreen : MonoBehaviour {
 		TextAsset chronology = Resources.Load<TextAsset>("eventos/cronology");
 		string[] a = chronology.text.Replace("\r",string.Empty).Split('\n');
 		MissionData mission = null;
-		if(m < a.Length ){
+		// An empty last line, after a trailing newline, counts as past the end.
+		if(m < a.Length && a[m].Length > 0){
 			string safe = a[m];
 			string[] arraySafe = safe.Split(';');
 			mission = new MissionData();
