@@ -7,7 +7,7 @@ internal static class RandomStringArrayTool {
 		string[] newarr = arr;
 		for (int i = 0; i < arr.Length; i++ )
 		{
-			int rnd = Random.Range(0, arr.Length);
+			int rnd = Random.Range(i, arr.Length);
 			string tempGO = newarr[i];
 			newarr[i] = newarr[rnd];
 			newarr[rnd] = tempGO;
