@@ -1,5 +1,6 @@
 // The title scene: the persistent game object, the screens (the splash goes on to the title by a tap
-// or after 2 s; the title's credits button and the credits' back button) and the play button.
+// or after 2 s; the title's credits button and the credits' back button), the play button and the quit
+// button.
 using UnityEngine;
 
 public static partial class Scenes
@@ -24,6 +25,7 @@ public static partial class Scenes
 		screens.creditsScreen = Obj("Credits", screens.gameObject);
 		ScreenButton(screens.splashScreen, currentScreen.screens.TITLE).tempo = 2;
 		Button("PlayButton", screens.titleScreen).AddComponent<PlayButton>();
+		Button("QuitButton", screens.titleScreen).AddComponent<ApplicationQuit>();
 		ScreenButton(Button("CreditsButton", screens.titleScreen), currentScreen.screens.CREDITS);
 		Button("ResetButton", screens.creditsScreen).AddComponent<resetGameData>();
 		ScreenButton(Button("BackButton", screens.creditsScreen), currentScreen.screens.TITLE);

@@ -52,4 +52,13 @@ public class ScreenTests
 		Assert.True(music.isPlaying);
 		Assert.Empty(Player.Errors);
 	}
+
+	[Fact]
+	public void TheTitleQuitButtonQuits()
+	{
+		Host.Boot();
+		Assert.True(Player.Tap(GameObject.Find("Splash")));
+		string output = Host.Output(() => Assert.True(Player.Tap(GameObject.Find("QuitButton"))));
+		Assert.Equal(1, Host.Count(output, "Application.Quit"));
+	}
 }
