@@ -17,12 +17,12 @@ public class c1e1f1 : MonoBehaviour {
 	
 	void OnEnable(){
 		animation = this.GetComponent<localPositionAnimation>();
+		amy = GameObject.Find("Amy-Final");
 		// CameraAmy.cameraDir being null means the in-game scene is absent; the message box then
 		// stays visible.
 		if(CameraAmy.cameraDir!=null){
 			CameraAmy.cameraDir.SetActive(false);
 			transform.Find("FundoMensagem").renderer.enabled = false;
-			amy = GameObject.Find("Amy-Final");
 			transform.Find("Avancar").renderer.enabled = false;
 			transform.Find("Avancar").collider.enabled = false;
 		}
@@ -37,7 +37,8 @@ public class c1e1f1 : MonoBehaviour {
 			amy.SetActive(false);			
 			if(safe1!=null)
 			{
-				casa = GameObject.Find("Cenas").transform.Find("ESCOLA").gameObject;
+				Transform cena = GameObject.Find("Cenas").transform.Find("ESCOLA");
+				casa = cena!=null ? cena.gameObject : null;
 				if(casa!=null)
 				{	oldCasaTexture = casa.renderer.material.mainTexture;
 					Texture loadedTexture = Resources.Load<Texture>("eventos/customizados/c1e1f1_fundo");
@@ -51,7 +52,7 @@ public class c1e1f1 : MonoBehaviour {
 				
 				estado = 0;
 			}
-		}else if(!played && !animation.reached){
+		}else if(!played && !animation.reached && CameraAmy.cameraDir!=null){
 			// Keeps the direction camera off until the slide completes.
 			CameraAmy.cameraDir.SetActive(false);
 		}

@@ -40,7 +40,8 @@ public class c2e1f2 : MonoBehaviour
         // Idle position is overwritten too, so the camera controller keeps the new spot instead of
         // drifting back.
         this.camera.GetComponent<CameraAmy>().positionOnIdle = this.camera.transform.position;
-        this.cenarioCasa = GameObject.Find("Cenas").transform.Find("CASA").gameObject;
+        Transform cena = GameObject.Find("Cenas").transform.Find("CASA");
+        this.cenarioCasa = (Object)cena != (Object)null ? cena.gameObject : null;
         if (!((Object)this.cenarioCasa != (Object)null))
             return;
         this.cenaDaCasa = this.cenarioCasa.renderer.material;

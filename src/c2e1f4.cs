@@ -38,7 +38,8 @@ public class c2e1f4 : MonoBehaviour
         // Idle position follows the new transform, otherwise the camera controller would move it
         // back.
         this.camera.GetComponent<CameraAmy>().positionOnIdle = this.camera.transform.position;
-        this.cenarioCasa = GameObject.Find("Cenas").transform.Find("CASA").gameObject;
+        Transform cena = GameObject.Find("Cenas").transform.Find("CASA");
+        this.cenarioCasa = (Object)cena != (Object)null ? cena.gameObject : null;
         if (!((Object)this.cenarioCasa != (Object)null))
             return;
         this.cenaDaCasa = this.cenarioCasa.renderer.material;

@@ -22,18 +22,17 @@ public class c3e1f3 : MonoBehaviour
     private void OnEnable()
     {
         this.animation = this.GetComponent<localPositionAnimation>();
-        // Without the camera object none of the setup below runs, including the background source
-        // lookup.
+        this.amy = GameObject.Find("Amy-Final");
+        this.background = GameObject.Find("background").audio;
+        // Saved so OnDisable can put the original music back.
+        this.backgroundClip = this.background.clip;
+        // Without the camera object the camera, the message box and Avancar are left as they are.
         if (!((Object)CameraAmy.cameraDir != (Object)null))
             return;
         CameraAmy.cameraDir.SetActive(false);
         this.transform.Find("FundoMensagem").renderer.enabled = false;
-        this.amy = GameObject.Find("Amy-Final");
         this.transform.Find("Avancar").renderer.enabled = false;
         this.transform.Find("Avancar").collider.enabled = false;
-        this.background = GameObject.Find("background").audio;
-        // Saved so OnDisable can put the original music back.
-        this.backgroundClip = this.background.clip;
     }
 
     private void Update()
@@ -46,7 +45,8 @@ public class c3e1f3 : MonoBehaviour
             this.amy.SetActive(false);
             if ((Object)transform1 != (Object)null)
             {
-                this.casa = GameObject.Find("Cenas").transform.Find("ESCOLA").gameObject;
+                Transform cena = GameObject.Find("Cenas").transform.Find("ESCOLA");
+                this.casa = (Object)cena != (Object)null ? cena.gameObject : null;
                 if ((Object)this.casa != (Object)null)
                 {
                     this.oldCasaTexture = this.casa.renderer.material;
@@ -62,7 +62,6 @@ public class c3e1f3 : MonoBehaviour
                         this.background.Pause();
                     this.background.clip = this.clip;
                     this.background.Play();
-                    AudioSource.PlayClipAtPoint(this.clip, Vector3.zero);
                 }
                 Transform transform2 = this.transform.FindChild("Avancar");
                 this.avancar = transform2.gameObject;
@@ -73,7 +72,7 @@ public class c3e1f3 : MonoBehaviour
                 this.estado = 0;
             }
         }
-        else if (!this.played && !this.animation.reached)
+        else if (!this.played && !this.animation.reached && (Object)CameraAmy.cameraDir != (Object)null)
             CameraAmy.cameraDir.SetActive(false);
         if (this.estado != 0 || !this.animation.reached)
             return;

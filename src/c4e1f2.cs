@@ -19,9 +19,6 @@ public class c4e1f2 : MonoBehaviour
     private void OnEnable()
     {
         this.animation = this.GetComponent<localPositionAnimation>();
-        if (!((Object)CameraAmy.cameraDir != (Object)null))
-            return;
-        // Found only when the camera exists; otherwise Update fails when it uses amy.
         c4e1f2.amy = GameObject.Find("Amy-Final");
     }
 

@@ -37,7 +37,8 @@ public class c5e19f2 : MonoBehaviour
         this.camera.transform.position = new Vector3(-41f, 11.4982f, -10.83446f);
         // Idle position mirrors the new transform so the camera controller keeps it there.
         this.camera.GetComponent<CameraAmy>().positionOnIdle = this.camera.transform.position;
-        this.cenarioCastelo = GameObject.Find("Cenas").transform.Find("CASTELO").gameObject;
+        Transform cena = GameObject.Find("Cenas").transform.Find("CASTELO");
+        this.cenarioCastelo = (Object)cena != (Object)null ? cena.gameObject : null;
         if (!((Object)this.cenarioCastelo != (Object)null))
             return;
         this.cenaDoCastelo = this.cenarioCastelo.renderer.material;

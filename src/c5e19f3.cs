@@ -26,7 +26,8 @@ public class c5e19f3 : MonoBehaviour
         this.amy = GameObject.Find("Amy-Final");
         this.oldAmyPos = this.amy.transform.position;
         this.amy.transform.position = new Vector3(-33.85397f, -2.108795f, 100f);
-        this.cenarioCasa = GameObject.Find("Cenas").transform.Find("CASTELO").gameObject;
+        Transform cena = GameObject.Find("Cenas").transform.Find("CASTELO");
+        this.cenarioCasa = (Object)cena != (Object)null ? cena.gameObject : null;
         if (!((Object)this.cenarioCasa != (Object)null))
             return;
         this.cenaDaCasa = this.cenarioCasa.renderer.material;

@@ -38,7 +38,8 @@ public class c5e19f4 : MonoBehaviour
         this.camera.transform.position = new Vector3(-41f, 11.4982f, -10.83446f);
         // Idle position follows the moved camera so the controller does not pull it back.
         this.camera.GetComponent<CameraAmy>().positionOnIdle = this.camera.transform.position;
-        this.cenarioCasa = GameObject.Find("Cenas").transform.Find("CASTELO").gameObject;
+        Transform cena = GameObject.Find("Cenas").transform.Find("CASTELO");
+        this.cenarioCasa = (Object)cena != (Object)null ? cena.gameObject : null;
         if (!((Object)this.cenarioCasa != (Object)null))
             return;
         this.cenaDaCasa = this.cenarioCasa.renderer.material;

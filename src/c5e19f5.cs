@@ -40,7 +40,8 @@ public class c5e19f5 : MonoBehaviour
         this.oldCameraIdlePos = this.camera.GetComponent<CameraAmy>().positionOnIdle;
         this.camera.transform.position = new Vector3(-41f, 11.4982f, -10.83446f);
         this.camera.GetComponent<CameraAmy>().positionOnIdle = this.camera.transform.position;
-        this.cenarioCasa = GameObject.Find("Cenas").transform.Find("CASTELO").gameObject;
+        Transform cena = GameObject.Find("Cenas").transform.Find("CASTELO");
+        this.cenarioCasa = (Object)cena != (Object)null ? cena.gameObject : null;
         // Nested rather than returning early so a missing backdrop still lets the sound play.
         if ((Object)this.cenarioCasa != (Object)null)
         {

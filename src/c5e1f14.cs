@@ -31,9 +31,6 @@ public class c5e1f14 : MonoBehaviour
             transform.renderer.enabled = false;
         this.transform.Find("Avancar").renderer.enabled = false;
         this.transform.Find("Avancar").collider.enabled = false;
-        if (!((Object)CameraAmy.cameraDir != (Object)null))
-            return;
-        // Amy is only found when the camera exists; otherwise Update fails when it uses amy.
         c5e1f14.amy = GameObject.Find("Amy-Final");
     }
 
@@ -50,7 +47,8 @@ public class c5e1f14 : MonoBehaviour
             c5e1f14.amy.transform.position = new Vector3(-33.85397f, -2.108795f, 100f);
             if ((Object)transform1 != (Object)null)
             {
-                this.casa = GameObject.Find("Cenas").transform.Find("CASA").gameObject;
+                Transform cena = GameObject.Find("Cenas").transform.Find("CASA");
+                this.casa = (Object)cena != (Object)null ? cena.gameObject : null;
                 if ((Object)this.casa != (Object)null)
                 {
                     c5e1f14.oldMansaoTexture = this.casa.renderer.material;
