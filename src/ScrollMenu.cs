@@ -35,18 +35,17 @@ public class ScrollMenu : MonoBehaviour {
 			}
 
 			SetCurrentSelectedMenu.selectedMenu.GetComponent<scrollableHolder>().target = target;
-			StartCoroutine(stopIgnoreInput());
+			StartCoroutine(stopIgnoreInput(SetCurrentSelectedMenu.selectedMenu.GetComponent<scrollableHolder>()));
 		} else if (SetCurrentSelectedMenu.selectedMenu.GetComponent<fishEyeScroll>() != null) {
 			// Moves the selection one step against delta's sign; delta 0 gives NaN.
 			SetCurrentSelectedMenu.selectedMenu.GetComponent<fishEyeScroll>().selected += Mathf.Abs(delta)/-delta;
 		}
 	}
 
-	IEnumerator stopIgnoreInput() {
+	IEnumerator stopIgnoreInput(scrollableHolder holder) {
 		yield return new WaitForSeconds(timeToWaitUntilRelease);
-		// Reads selectedMenu again, so a menu change during the wait leaves the old one ignoring
-		// input.
-		SetCurrentSelectedMenu.selectedMenu.GetComponent<scrollableHolder>().ignoreInput = false;
+		// Frees the holder it blocked, even if another menu was selected during the wait.
+		holder.ignoreInput = false;
 	}
 
 	public void OnEnable() {

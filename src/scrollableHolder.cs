@@ -67,9 +67,8 @@ public class scrollableHolder : MonoBehaviour {
 					max = item.transform.localPosition.x;
 				}
 				
-				// This compares against childrenLength, not childrenScale, so the last item larger
-				// than that value sets the slot size.
-				if ( item.transform.localScale.x > childrenLength ) {
+				// The largest item sets the slot size.
+				if ( item.transform.localScale.x > childrenScale ) {
 					childrenScale = item.transform.localScale.x;
 				}
 			} else if ( direction == ScrollDirection.Y ) {
@@ -81,7 +80,7 @@ public class scrollableHolder : MonoBehaviour {
 					max = item.transform.localPosition.y;
 				}
 				
-				if ( item.transform.localScale.y > childrenLength ) {
+				if ( item.transform.localScale.y > childrenScale ) {
 					childrenScale = item.transform.localScale.y;
 				}
 			}
@@ -96,14 +95,14 @@ public class scrollableHolder : MonoBehaviour {
 			// items at x 0..6, the holder range is -6..0.
 			float tmp = min;
 			min = -max;
-			max = tmp;
+			max = -tmp;
 		} else if ( direction == ScrollDirection.Y ) {
 			min = min * this.transform.localScale.y;
 			max = max * this.transform.localScale.y;
 			childrenScale = childrenScale * this.transform.localScale.y;
 			
 			float tmp = min;
-			min = max;
+			min = -max;
 			max = -tmp;
 		}
 		
@@ -112,8 +111,7 @@ public class scrollableHolder : MonoBehaviour {
 			max += deltaPosition.x;
 		} else if ( direction == ScrollDirection.Y ) {
 			min += deltaPosition.y;
-			// For Y, the offset is subtracted from max, which mirrors the X case.
-			max -= deltaPosition.y;
+			max += deltaPosition.y;
 		}
 		
 		max += maxAdicional;
@@ -208,7 +206,7 @@ public class scrollableHolder : MonoBehaviour {
 					float value;
 					
 					if ( direction == ScrollDirection.X ) {
-						value = Mathf.Clamp(this.transform.position.x, min, max);
+						value = Mathf.Clamp(this.transform.localPosition.x, min, max);
 						
 						if ( matchChildren ) {
 							// Rounds to the nearest slot. With a slot of 2 and a value of 3.2,
@@ -218,7 +216,7 @@ public class scrollableHolder : MonoBehaviour {
 							target.x = value;
 						}
 					} else if ( direction == ScrollDirection.Y ) {
-						value = Mathf.Clamp(this.transform.position.y, min, max);
+						value = Mathf.Clamp(this.transform.localPosition.y, min, max);
 						
 						if ( matchChildren ) {
 							target.y = ( Mathf.Floor(((value - deltaPosition.y)/childrenLength) + 0.5f) * childrenLength ) + deltaPosition.y;

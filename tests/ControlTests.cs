@@ -75,6 +75,29 @@ public class ControlTests
 	}
 
 	[Fact]
+	public void AHolderWhosePanelSitsAsideAndWhoseRowStartsPastZeroSettlesWithinItsRow()
+	{
+		Host.Boot();
+		AmyPersistentData.instance.currentMission = 0;
+		Application.LoadLevel("in-game");
+		Transform painel = GameObject.Find("PainelCenarios").transform, cenarios = painel.Find("Cenarios");
+		painel.GetComponent<animationMenu>().target = new Vector3(2, -3.5f);
+		for (int i = 0; i < 4; i++)
+			cenarios.GetChild(i).localPosition += new Vector3(2, 0);
+		Player.Run(1);
+		Near(new Vector3(-2, 0), cenarios.localPosition);
+
+		// Dragged past the last slot, released: the last item comes to the panel's centre.
+		Touch(2, -3.5f, TouchPhase.Began);
+		for (int i = 0; i < 18; i++)
+			Touch(i < 3 ? -1 - i : -3, -3.5f, TouchPhase.Moved);
+		Touch(-3, -3.5f, TouchPhase.Ended);
+		Player.Run(1);
+		Near(new Vector3(-8, 0), cenarios.localPosition);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
 	public void MenusSlideTheHolderClampsAndSnapsArrowsMoveItAndTheSliderSetsAlpha()
 	{
 		OutfitTests.Play(0);
