@@ -15,7 +15,7 @@ public class SplineUtil {
     // WrapIndex will wrap idx by modulo len, for looping lists
     public static int WrapIndex(int idx, int len) {
         if(idx < 0)
-            idx = len + (idx % len);
+            idx = (len + (idx % len)) % len;
         else if(idx >= len - 1)
             idx = (idx % len);
         return idx;
