@@ -35,11 +35,11 @@ public class ShowClothes : MonoBehaviour {
 		for(int i=0; i<enabled.Count; i++) {
 			GameObject obj = (GameObject)enabled[i];
 			Vector3 speed = (Vector3)speedPosition[i];
-			obj.transform.localPosition = Vector3.SmoothDamp(obj.transform.localPosition, targetPosition1, ref speed, timeToTarget);
+			obj.transform.localPosition = Vector3.SmoothDamp(obj.transform.localPosition, (Vector3)targetsPosition[i], ref speed, timeToTarget);
 			speedPosition[i] = speed;
 			// marked keeps a second hide coroutine from starting while the object stays near the
 			// target.
-			if(Vector3.Distance(obj.transform.localPosition, targetPosition1) < 0.02f && !marked.Contains(obj)) {
+			if(Vector3.Distance(obj.transform.localPosition, (Vector3)targetsPosition[i]) < 0.02f && !marked.Contains(obj)) {
 				marked.Add(obj);
 				StartCoroutine(hideAfterWhile(i));
 			}

@@ -14,6 +14,7 @@ public class pulsando : MonoBehaviour {
 	private int innerCounterTimes;
 	private bool nextEnableDontGrow;
 	private float tempoPulsoReal;
+	private float variacaoAtual;
 	
 	public enum Estado { CRESCENDO, DIMINUINDO, PARADO };
 	private Estado atual;
@@ -34,7 +35,7 @@ public class pulsando : MonoBehaviour {
 			// The 0.1 snap is absolute, so on very small objects it can end a half-pulse early.
 			if ( Vector3.Distance(transform.localScale , target) < 0.1f ) {
 				transform.localScale = target;
-				target = initial * ( ( 100f - variacao ) / 100f );
+				target = initial * ( ( 100f - variacaoAtual ) / 100f );
 				
 				atual = Estado.DIMINUINDO;
 			}			
@@ -47,10 +48,10 @@ public class pulsando : MonoBehaviour {
 				// When loop is true, the counter is never incremented because of the short
 				// circuit. Otherwise it stops after quantidadeDeVezes shrink phases.
 				if ( this.loop || ++this.innerCounterTimes < quantidadeDeVezes ) {
-					// The amplitude shrinks by this much on every cycle. For example, 10 with a
-					// decrease of 2 gives 8, then 6.
-					variacao -= diminuicaoDaVariacao;
-					target = initial * ( ( 100f + variacao ) / 100f );
+					// The amplitude shrinks by this much on every cycle, down to none. For example,
+					// 10 with a decrease of 2 gives 8, then 6.
+					variacaoAtual = Mathf.Max(0f, variacaoAtual - diminuicaoDaVariacao);
+					target = initial * ( ( 100f + variacaoAtual ) / 100f );
 					atual = Estado.CRESCENDO;
 				} else {
 					atual = Estado.PARADO;
@@ -62,6 +63,8 @@ public class pulsando : MonoBehaviour {
 	
 	private void OnEnable() {
 		this.innerCounterTimes = 0;
+		// Each enable pulses from the full amplitude again.
+		this.variacaoAtual = variacao;
 		// After a tap, the next enable keeps the old initial scale and grows from it, so a scale
 		// left mid-pulse is not taken as the base.
 		if ( !nextEnableDontGrow ) {

@@ -54,6 +54,56 @@ public class AnimationTests
 	}
 
 	[Fact]
+	public void TheShopWindowBringsAPieceToItsOwnTargetAndMovesOnFromThere()
+	{
+		Host.Boot();
+		Application.LoadLevel("map");
+		Transform vitrine = GameObject.Find("Vitrine").transform;
+		Vector3 segundo = new Vector3(1, 0);
+		vitrine.GetComponent<ShowClothes>().targetPosition2 = segundo;
+		GameObject parada = null;
+		for (int i = 0; i < 1500 && (parada == null || parada.activeSelf); i++)
+		{
+			Player.Frame();
+			for (int c = 0; c < 3; c++)
+				if (vitrine.GetChild(c).gameObject.activeSelf && Vector3.Distance(vitrine.GetChild(c).localPosition, segundo) < 0.02f)
+					parada = vitrine.GetChild(c).gameObject;
+		}
+		Assert.False(parada == null || parada.activeSelf);
+	}
+
+	/// <summary>The smallest and largest width the object takes over the time.</summary>
+	static (float, float) Swing(Transform t, float seconds)
+	{
+		float min = t.localScale.x, max = min;
+		for (float s = 0; s < seconds; s += 1f / 30)
+		{
+			Player.Frame();
+			(min, max) = (Mathf.Min(min, t.localScale.x), Mathf.Max(max, t.localScale.x));
+		}
+		return (min, max);
+	}
+
+	[Fact]
+	public void AFadingPulseStaysWithinItsFirstSwingAndSwingsFullyAgainOnceReenabled()
+	{
+		Host.Boot();
+		Application.LoadLevel("map");
+		Transform seta = GameObject.Find("Selecao/SetaDireita").transform;
+		pulsando pulso = seta.GetComponent<pulsando>();
+		pulso.loop = true;
+		pulso.diminuicaoDaVariacao = 4;
+		(float min, float max) = Swing(seta, 5);
+		Assert.True(min >= 0.9f - 1e-4f && max <= 1.1f + 1e-4f, min + " .. " + max);
+		Assert.Equal(1, seta.localScale.x, 4);
+		seta.gameObject.SetActive(false);
+		seta.gameObject.SetActive(true);
+		(min, max) = Swing(seta, 1);
+		Assert.Equal(0.9f, min, 4);
+		Assert.Equal(1.1f, max, 4);
+	}
+
+	[Fact]
 	public void WrapModesFoldDistancesIntoThePathAndALoopClosesIt()
 	{
 		Assert.Equal(7, SplineUtil.WrapPosition(Wrap.Loop, -3, 10), 4);
