@@ -25,8 +25,8 @@ public class atualizaVidas : MonoBehaviour {
 		}
 		if(toActived!=null && toActived.activeSelf){
 			innerTimerToDesactived+= Time.fixedDeltaTime;
-			// The notice hides after afterThisDesactived seconds; the counter is not reset here,
-			// so a later notice hides at once.
+			// The notice hides after afterThisDesactived seconds; the count starts again with each
+			// notice.
 			if(innerTimerToDesactived>afterThisDesactived){
 				toActived.SetActive(false);
 			}
@@ -34,12 +34,14 @@ public class atualizaVidas : MonoBehaviour {
 	}
 	int oldVidas;
 	void OnEnable(){
-		// Refreshed before oldVidas is taken, so lives gained while disabled trigger no notice.
-		atualizaQuantidadeDeVidas();
+		// oldVidas is taken after the refill check and before the refresh, so lives gained while
+		// disabled trigger no notice.
 		if(AmyPersistentData.instance!=null){
+			AmyPersistentData.instance.checkIfNewVidaAvaliable();
 			oldVidas = AmyPersistentData.instance.vidas;
 			
 		}
+		atualizaQuantidadeDeVidas();
 	}
 	
 	void atualizaQuantidadeDeVidas(){
@@ -51,6 +53,7 @@ public class atualizaVidas : MonoBehaviour {
 			} 
 				if(toActived!=null && AmyPersistentData.instance.vidas> oldVidas)
 				{	oldVidas = AmyPersistentData.instance.vidas;
+					innerTimerToDesactived = 0;
 					// Toggled off then on so OnEnable on these objects runs again and their
 					// effects replay.
 					toActived.SetActive(false);
