@@ -61,6 +61,7 @@ public class AnimationTests
 		Transform vitrine = GameObject.Find("Vitrine").transform;
 		Vector3 segundo = new Vector3(1, 0);
 		vitrine.GetComponent<ShowClothes>().targetPosition2 = segundo;
+		// A piece that draws the second target rests there, then goes for the next one.
 		GameObject parada = null;
 		for (int i = 0; i < 1500 && (parada == null || parada.activeSelf); i++)
 		{
@@ -92,7 +93,7 @@ public class AnimationTests
 		Transform seta = GameObject.Find("Selecao/SetaDireita").transform;
 		pulsando pulso = seta.GetComponent<pulsando>();
 		pulso.loop = true;
-		pulso.diminuicaoDaVariacao = 4;
+		pulso.diminuicaoDaVariacao = 4; // 10% swings, then 6%, 2% and none
 		(float min, float max) = Swing(seta, 5);
 		Assert.True(min >= 0.9f - 1e-4f && max <= 1.1f + 1e-4f, min + " .. " + max);
 		Assert.Equal(1, seta.localScale.x, 4);

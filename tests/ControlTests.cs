@@ -81,6 +81,7 @@ public class ControlTests
 		AmyPersistentData.instance.currentMission = 0;
 		Application.LoadLevel("in-game");
 		Transform painel = GameObject.Find("PainelCenarios").transform, cenarios = painel.Find("Cenarios");
+		// Before the holder starts: its panel 2 to the right, its row from x 2 to 8.
 		painel.GetComponent<animationMenu>().target = new Vector3(2, -3.5f);
 		for (int i = 0; i < 4; i++)
 			cenarios.GetChild(i).localPosition += new Vector3(2, 0);
